@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DestroyableMissileTrigger : MonoBehaviour {
+
+    public GameObject DestroyableMissile;
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class MainMenuManager : MonoBehaviour
+{
+    private void Start()
+    {
+        // Decorations are kept only on the MainMenu scene when the DREAM_CHASER setting is on.
+        if (Application.loadedLevelName == "MainMenu" && !GameManager.Instance.DREAM_CHASER)
+        {
+            Object.Destroy(GameObject.Find("Phoenix_ani").gameObject);
+            Object.Destroy(GameObject.Find("StupidText").gameObject);
+        }
+    }
+}

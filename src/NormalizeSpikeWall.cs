@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class NormalizeSpikeWall : MonoBehaviour
+{
+    public float FinalZDestination;
+    public bool NeedsToBeMoreCentered;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component with no fields or callbacks, so attaching it changes no behaviour.
+/// </summary>
+public class OldLights : MonoBehaviour 
+{
+}
