@@ -1,0 +1,68 @@
+// Stand-in for Unity's engine API: a plain replacement that lets the game's scripts run here.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// A prefab loads as a fresh inactive template with the components that Resources/NAME.txt
+    /// (beside the build output) lists, one class name a line; other assets as blank placeholders.
+    /// </summary>
+    public static class Resources
+    {
+        public static Object Load(string path)
+        {
+            return Load(path, typeof(Object));
+        }
+
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            if (systemTypeInstance != typeof(Object) && systemTypeInstance != typeof(GameObject))
+            {
+                Object asset = (Object)Activator.CreateInstance(systemTypeInstance, true);
+                asset.name = path;
+                return asset;
+            }
+            GameObject template = new GameObject(Path.GetFileName(path), true);
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
+            if (File.Exists(file))
+            {
+                foreach (string line in File.ReadAllLines(file))
+                {
+                    string className = line.Trim();
+                    if (className.Length == 0)
+                    {
+                        continue;
+                    }
+                    Type type = ComponentType(className);
+                    if (type == null)
+                    {
+                        Console.Error.WriteLine("Resources/" + path + ".txt: no component class " + className);
+                        continue;
+                    }
+                    template.AddComponentInternal(type, false);
+                }
+            }
+            return template;
+        }
+
+        static Type ComponentType(string className)
+        {
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type type = assembly.GetType(className, false);
+                if (type == null && assembly == typeof(Object).Assembly)
+                {
+                    type = assembly.GetType("UnityEngine." + className, false);
+                }
+                if (type != null && typeof(Component).IsAssignableFrom(type))
+                {
+                    return type;
+                }
+            }
+            return null;
+        }
+    }
+}
