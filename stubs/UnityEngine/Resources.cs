@@ -12,6 +12,9 @@ namespace UnityEngine
     /// </summary>
     public static class Resources
     {
+        // Art is one asset a path, as in Unity: loading it again gives the same object.
+        private static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
+
         public static Object Load(string path)
         {
             return Load(path, typeof(Object));
@@ -21,8 +24,14 @@ namespace UnityEngine
         {
             if (systemTypeInstance != typeof(Object) && systemTypeInstance != typeof(GameObject))
             {
-                Object asset = (Object)Activator.CreateInstance(systemTypeInstance, true);
-                asset.name = path;
+                string key = systemTypeInstance.FullName + ":" + path;
+                Object asset;
+                if (!assets.TryGetValue(key, out asset))
+                {
+                    asset = (Object)Activator.CreateInstance(systemTypeInstance, true);
+                    asset.name = path;
+                    assets[key] = asset;
+                }
                 return asset;
             }
             GameObject template = new GameObject(Path.GetFileName(path), true);
