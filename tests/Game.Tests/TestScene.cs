@@ -19,7 +19,8 @@ public static class TestScene
 
     /// <summary>
     /// Clears the engine, points the save folder at a new empty folder, sets the build list and
-    /// makes <paramref name="scene"/> the active scene, built by <paramref name="builder"/>.
+    /// makes <paramref name="scene"/> the active scene, built by <paramref name="builder"/>, whose
+    /// scripts have then run Awake and Start.
     /// </summary>
     public static void Reset(string scene = "Master Level 1", Action<string> builder = null)
     {
@@ -29,6 +30,7 @@ public static class TestScene
         Host.Scenes = new List<string>(BuildList);
         Host.SceneBuilder = builder;
         SceneManager.LoadScene(scene);
+        Host.Frame();
         Host.Frame();
     }
 
