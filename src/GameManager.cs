@@ -205,8 +205,7 @@ public class GameManager : MonoBehaviour
     //FAILURES (shown in the gallery; MASOCHIST needs it to stay 0)
     public int FAILCount;
 
-    //SETTINGS (dropdown indices; when no settings file exists, Calrivel saves these start values,
-    //so 0 means the first option of each dropdown)
+    //SETTINGS: dropdown indices, all 0 (first option); with no settings file these start values are what gets saved
     public int ResolutionValue;
     public int AnisotropicTexturesValue;
     public int AntiAliasingValue;
