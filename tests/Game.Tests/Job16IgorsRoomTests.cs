@@ -50,9 +50,7 @@ public class Job16IgorsRoomTests
         hero.AddComponent<HeroMeshRotator>();
         hero.AddComponent<HeroFog>().Source = hero.GetComponent<AudioSource>();
         HeroAnimationController animation = hero.AddComponent<HeroAnimationController>();
-        animation.Idle = animation.Idle2 = animation.Idle3 = animation.Idle4 = new AnimationClip();
-        animation.Walk = new AnimationClip();
-        animation.Bed = new AnimationClip();
+        animation.Idle = animation.Idle2 = animation.Idle3 = animation.Idle4 = animation.Walk = animation.Bed = new AnimationClip();
         TestScene.Add<Animation>("HeroMesh").transform.SetParent(hero.transform, false);
         new GameObject("HeroLight").transform.SetParent(hero.transform, false);
 
@@ -121,8 +119,9 @@ public class Job16IgorsRoomTests
         Assert.Null(hero.GetComponent<HeroBedJump>());
         Assert.True(Vector3.Distance(HeroAt(), new Vector3(0.5f, 0.2f, -1.75f)) < 0.2f, HeroAt().ToString());
 
-        // Meanwhile the clock has ticked.
+        // Meanwhile the clock has ticked and its pendulum swung to the left.
         Assert.NotNull(GameObject.Find("Clock").GetComponent<AudioSource>().LastOneShot);
+        Assert.True(Quaternion.Angle(GameObject.Find("heiluri").transform.localRotation, Quaternion.Euler(285f, 270f, 270f)) < 1f);
         Assert.Null(Host.LastException);
     }
 
