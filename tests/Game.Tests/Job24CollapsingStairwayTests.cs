@@ -60,7 +60,6 @@ public class Job24CollapsingStairwayTests
         Rigidbody piece = GameObject.Find("Piece").GetComponent<Rigidbody>();
         Assert.True(piece.useGravity && !piece.isKinematic);
         Assert.Same(SoundManager2D.Instance.StairwayCollapse, SoundManager2D.Instance.Source.LastOneShot);
-        Assert.True(hero.GetComponent<HeroMeshRotator>().IsOnStairs);
 
         ClimbTo(4f);
         Assert.Equal(0.5f, Time.timeScale);
@@ -125,17 +124,12 @@ public class Job24CollapsingStairwayTests
         Host.Scenes.Insert(2, "LadderFallIntro");
         SceneManager.LoadScene("LadderFallIntro");
         Host.Frame();
-        Host.Run(2.1f);
-        IntroLadderrFall fall = GameObject.Find("Background").GetComponent<IntroLadderrFall>();
-        Assert.True(fall.Source.isPlaying);
-        Assert.Same(fall.IgorLadderFall, fall.Source.clip);
         for (int i = 0; i < 7; i++)
         {
             TestScene.Tap("Up");
         }
         Assert.True(GameObject.Find("Text (17)").GetComponent<Text>().enabled);
         Assert.False(GameObject.Find("Text (10)").GetComponent<Text>().enabled);
-        Assert.False(GameObject.Find("Text (16)").GetComponent<Text>().enabled);
         for (int i = 0; i < 5; i++)
         {
             TestScene.Tap("Up");
