@@ -50,7 +50,8 @@ public static class Program
             music.AddComponent<AudioSource>();
             music.AddComponent<AudioHighPassFilter>();
             music.AddComponent<MusicManager>();
-            new GameObject("SoundManager").AddComponent<AudioSource>().gameObject.AddComponent<SoundManager>();
+            SoundManager sound = new GameObject("SoundManager").AddComponent<AudioSource>().gameObject.AddComponent<SoundManager>();
+            sound.Source = sound.GetComponent<AudioSource>(); // set in the Inspector
             new GameObject("SoundManager2D").AddComponent<AudioSource>().gameObject.AddComponent<SoundManager2D>();
             new GameObject("TemporaryManager").AddComponent<TemporaryManager>();
             new GameObject("Calrivel").AddComponent<Calrivel>();

@@ -56,7 +56,9 @@ public static class TestScene
     {
         Add<GameManager>("GameManager");
         Obj("MusicManager", typeof(AudioSource), typeof(AudioHighPassFilter), typeof(MusicManager));
-        Obj("SoundManager", typeof(AudioSource), typeof(SoundManager));
+        // SoundManager's Source is set in the Inspector, as a scene would hold it.
+        SoundManager sound = Obj("SoundManager", typeof(AudioSource), typeof(SoundManager)).GetComponent<SoundManager>();
+        sound.Source = sound.GetComponent<AudioSource>();
         Obj("SoundManager2D", typeof(AudioSource), typeof(SoundManager2D));
         Add<TemporaryManager>("TemporaryManager");
         Obj("OfficerSoundManager", typeof(AudioSource), typeof(OfficerSoundManager));
