@@ -8,7 +8,8 @@ namespace UnityEngine
 {
     /// <summary>
     /// A prefab loads as a fresh inactive template with the components that Resources/NAME.txt
-    /// (beside the build output) lists, one class name a line; other assets as blank placeholders.
+    /// (beside the build output) lists, one class name a line ("Child/Class" for a named child,
+    /// "Child/" for a bare one); other assets as blank placeholders.
     /// </summary>
     public static class Resources
     {
@@ -41,6 +42,23 @@ namespace UnityEngine
                 foreach (string line in File.ReadAllLines(file))
                 {
                     string className = line.Trim();
+                    GameObject owner = template;
+                    int slash = className.IndexOf('/');
+                    if (slash >= 0)
+                    {
+                        // "Child/Class": the class goes on a child of that name, made on first mention.
+                        string childName = className.Substring(0, slash);
+                        className = className.Substring(slash + 1);
+                        Transform child = template.transform.Find(childName);
+                        if (child == null)
+                        {
+                            GameObject made = new GameObject(childName, true);
+                            made.SetActiveQuietly(true);
+                            made.transform.Attach(template.transform);
+                            child = made.transform;
+                        }
+                        owner = child.gameObject;
+                    }
                     if (className.Length == 0)
                     {
                         continue;
@@ -51,7 +69,7 @@ namespace UnityEngine
                         Console.Error.WriteLine("Resources/" + path + ".txt: no component class " + className);
                         continue;
                     }
-                    template.AddComponentInternal(type, false);
+                    owner.AddComponentInternal(type, false);
                 }
             }
             return template;
