@@ -74,7 +74,9 @@ public class Job08HeroMovementTests
         Assert.NotNull(GameObject.Find("ArrowMark(Clone)"));
         Assert.Equal(1f, GameObject.Find("ArrowMark(Clone)").transform.position.x, 3);
         Host.Frame();
+        Host.Frame();
         Assert.True(mesh.IsPlaying("Walk"));
+        Assert.True(mesh.transform.localPosition.y > 0f);
 
         Assert.True(TestScene.RunUntil(() => GameObject.Find("ArrowMark(Clone)") == null, 2f));
         Host.Frame();
@@ -84,6 +86,7 @@ public class Job08HeroMovementTests
         Assert.InRange(hero.eulerAngles.y, 45f, 91f);
         Assert.Null(hero.GetComponent<HeroMovement>());
         Assert.True(mesh.IsPlaying("Idle"));
+        Assert.False(hero.GetComponent<HeroMeshRotator>().IsWalking);
         Assert.Null(Host.LastException);
     }
 
