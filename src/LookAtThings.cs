@@ -32,7 +32,13 @@ public class LookAtThings : MonoBehaviour
 
         transform.position = startPosition;
         transform.rotation = startRotation;
+        HandBack();
+        Destroy(this);
+    }
 
+    /// <summary>Enables again the listener that disabled itself before adding this.</summary>
+    protected virtual void HandBack()
+    {
         if (GetComponent<CameraInputListener>() != null)
         {
             GetComponent<CameraInputListener>().enabled = true;
@@ -45,7 +51,5 @@ public class LookAtThings : MonoBehaviour
         {
             GetComponent<CameraInputListenerRoom>().enabled = true;
         }
-
-        Destroy(this);
     }
 }
