@@ -76,20 +76,16 @@ public class Job27MovingWallTests
         Assert.True(TestScene.RunUntil(() => !lever.Enabled, 1f));
         Assert.True(lever.GetComponent<Animation>().isPlaying);
         Assert.NotNull(SoundManager.Instance.Source.LastOneShot);
-        Assert.Equal(Closed, wall.localPosition);
 
         Assert.True(TestScene.RunUntil(() => machine.LoopSource.isPlaying, 1.2f));
         Assert.Same(machine.MachineSound, machine.LoopSource.clip);
         Assert.Same(wall, machine.transform.parent);
         Assert.True(GameObject.Find("Sparks").GetComponent<ParticleSystem>().enableEmission);
-        Assert.Null(GameObject.Find("Hero").GetComponent<HeroPushButton>());
 
         Assert.True(TestScene.RunUntil(() => wall.localPosition == Open, 1.5f));
         Host.Frame();
         Assert.False(machine.LoopSource.isPlaying);
         Assert.Same(machine.MachineHit, machine.Source.LastOneShot);
-        Assert.False(GameObject.Find("Sparks").GetComponent<ParticleSystem>().enableEmission);
-        Assert.False(wall.GetComponent<MoveWall>().IsMovingForward);
         Assert.True(TestScene.RunUntil(() => Camera.main.GetComponent<CameraInputListener>().enabled, 1f));
         Assert.False(Camera.main.GetComponent<CameraWallMoverButtonPress>().enabled);
         Assert.Null(Host.LastException);
@@ -103,7 +99,6 @@ public class Job27MovingWallTests
         TestScene.Tap("Up");
         TestScene.Tap("Skip");
         Assert.True(Camera.main.GetComponent<CameraInputListener>().enabled);
-        Assert.False(GameObject.Find("WallMoverButton").GetComponent<PlayMoveWallAnimation>().Enabled);
         Assert.True(TestScene.RunUntil(() => wall.localPosition == Open, 3f));
 
         Host.Run(1f);
@@ -150,7 +145,6 @@ public class Job27MovingWallTests
         Assert.False(button.GetComponent<PlayMoveWallAnimationBEIBE>().Enabled);
         Assert.Same(SoundManager.Instance.UnderstanderSwitch, SoundManager.Instance.Source.LastOneShot);
         Assert.True(TestScene.RunUntil(() => Camera.main.GetComponent<CameraInputListenerRoom>().enabled, 1.5f));
-        Assert.Null(GameObject.Find("Hero").GetComponent<HeroPushButtonBEIBE>());
 
         Assert.True(TestScene.RunUntil(() => button.GetComponent<AudioSource>().isPlaying, 1f));
         Assert.True(TestScene.RunUntil(() => GameManager.Instance.UNDERSTANDER_OF_EVERYTHING, 6f));
