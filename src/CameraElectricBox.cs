@@ -261,7 +261,8 @@ public class CameraElectricBox : CameraDisableEnable {
 	}
 
 	public void ElectricEnd(){
-		StartCoroutine (WaitElectricution ());
+		// Run by ElectricSwitches, so closing the box within the second doesn't cancel the blackout.
+		ElectricSwitches.Instance.StartCoroutine (WaitElectricution ());
 	}
 
 	/// <summary>

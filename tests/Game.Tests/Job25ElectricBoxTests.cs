@@ -57,7 +57,7 @@ public class Job25ElectricBoxTests
     }
 
     [Fact]
-    public void AllFourSwitchesDownTurnTheLightsOutAndClosingHandsBackControl()
+    public void AllFourSwitchesDownTurnTheLightsOutEvenWhenTheBoxIsClosedAtOnce()
     {
         TestScene.Reset("Master Level 3", BuildLevel3);
         ElectricSwitches switches = ElectricSwitches.Instance;
@@ -80,15 +80,14 @@ public class Job25ElectricBoxTests
         Assert.False(switches.LightsOn);
         Assert.True(lamp.enabled);
 
-        Host.Run(1.1f);
-        Assert.False(lamp.enabled);
-        Assert.False(GameObject.Find("ModernSectionElectricBox").GetComponent<AudioSource>().isPlaying);
-
+        // Closing the box within the second hands control back; the blackout still follows.
         TestScene.Tap("Skip");
         Assert.True(view == null);
         Assert.True(Camera.main.GetComponent<CameraInputListener>().enabled);
-        Assert.True(GameObject.Find("HeroLight").GetComponent<Light>().enabled);
+        Host.Run(1.1f);
         Assert.False(lamp.enabled);
+        Assert.False(GameObject.Find("ModernSectionElectricBox").GetComponent<AudioSource>().isPlaying);
+        Assert.True(GameObject.Find("HeroLight").GetComponent<Light>().enabled);
         Assert.Null(Host.LastException);
     }
 
