@@ -22,7 +22,7 @@ public class Job30DungeonTests
         GameObject layer = new GameObject("Layer1");
         GameObject hero = TestScene.Obj("Hero", typeof(HeroAnimationController), typeof(HeroMeshRotator));
         HeroAnimationController hac = hero.GetComponent<HeroAnimationController>();
-        hac.Idle = hac.Bed = hac.Walk = new AnimationClip();
+        hac.Idle = hac.Idle2 = hac.Idle3 = hac.Idle4 = hac.Bed = hac.Walk = new AnimationClip();
         hero.transform.SetParent(layer.transform);
         TestScene.Obj("HeroMesh", typeof(Animation), typeof(Animator)).transform.SetParent(hero.transform);
         new GameObject("HatchBottom");
