@@ -98,7 +98,10 @@ namespace UnityEngine
                 MethodInfo method = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
                 if (method != null && typeof(IEnumerator).IsAssignableFrom(method.ReturnType))
                 {
-                    return StartCoroutine((IEnumerator)method.Invoke(this, null));
+                    // A method that returns null instead of yielding has done its work; Unity
+                    // starts nothing then.
+                    IEnumerator routine = (IEnumerator)method.Invoke(this, null);
+                    return routine == null ? null : StartCoroutine(routine);
                 }
             }
             Console.Error.WriteLine("Coroutine '" + methodName + "' couldn't be started!");
