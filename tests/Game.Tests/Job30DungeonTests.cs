@@ -168,7 +168,10 @@ public class Job30DungeonTests
         TestScene.Tap("Up");
         Assert.True(GameObject.Find("DungeonDoors").GetComponent<Animator>().GetBool("DungeonDoorClose"));
         Assert.Null(GameObject.Find("DoorTriggerer"));
-        Assert.Equal(4, System.Array.FindAll(Object.FindObjectsOfType<GameObject>(), g => g.name == "KamikazeFleadStart2(Clone)").Length);
+        System.Func<int> fleads = () => System.Array.FindAll(Object.FindObjectsOfType<GameObject>(), g => g.name == "KamikazeFleadStart2(Clone)").Length;
+        Assert.Equal(4, fleads());
+        Host.Run(2.1f);
+        Assert.Equal(0, fleads());
         Assert.Null(Host.LastException);
     }
 
