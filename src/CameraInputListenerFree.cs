@@ -521,10 +521,12 @@ public class CameraInputListenerFree : MonoBehaviour {
 
 														if (hit.transform.gameObject.GetComponent<SleepDownGhost>() != null){
 															hit.transform.gameObject.GetComponent<CameraFloorActivation>().LookAtStuff();
+															GameObject.Find("GraveyardGhostlySkull").GetComponent<GhostlyAwake>().GhostSleepWait();
 														}
 
 														if (hit.transform.gameObject.GetComponent<WakeUpGhost>() != null){
 															hit.transform.gameObject.GetComponent<CameraFloorActivation>().LookAtStuff();
+															GameObject.Find("GraveyardGhostlySkull").GetComponent<GhostlyAwake>().GhostWakeUp();
 														}
 
 

@@ -242,4 +242,30 @@ public class Job31GraveyardTests
         Assert.False(Camera.main.GetComponent<CameraInputListenerFree>().focusActivated);
         Assert.Null(Host.LastException);
     }
+
+    [Fact]
+    public void TheGhostTilesWakeTheSkullThatOffersTheScrollAndPutItToSleep()
+    {
+        TestScene.Reset("Graveyard", BuildGraveyard);
+        GameObject skull = Obj("GraveyardGhostlySkull", typeof(GhostlyAwake));
+        Child(skull, "Skull", typeof(Animator));
+        Child(skull, "DialogCanvas", typeof(Animator));
+        Obj("ScrollInTheStoneParticles", typeof(Animator));
+        RandomNoteFromStone scroll = TestScene.Add<RandomNoteFromStone>("GraveyardScrollDiploma");
+        Collider("FloorCollider2x2", new Vector3(-1, 0, 1), 14).AddComponent<WakeUpGhost>().gameObject.AddComponent<CameraFloorActivation>();
+        Collider("FloorCollider2x2", new Vector3(-1, 0, -1), 14).AddComponent<SleepDownGhost>().gameObject.AddComponent<CameraFloorActivation>();
+        GameObject.Find("Hero").transform.position = new Vector3(-1, 0, 0);
+
+        TestScene.Tap("Up");
+        Host.Run(2.1f);
+        Assert.True(skull.transform.Find("Skull").GetComponent<Animator>().GetBool("Awake"));
+        Assert.True(skull.transform.Find("DialogCanvas").GetComponent<Animator>().GetBool("On"));
+        Assert.True(scroll.canYouPictIt);
+
+        TestScene.Tap("Down");
+        Host.Run(0.6f);
+        Assert.True(skull.transform.Find("Skull").GetComponent<Animator>().GetBool("Sleep"));
+        Assert.True(skull.transform.Find("DialogCanvas").GetComponent<Animator>().GetBool("Off"));
+        Assert.Null(Host.LastException);
+    }
 }
