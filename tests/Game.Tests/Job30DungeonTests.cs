@@ -7,6 +7,7 @@ using Xunit;
 public class Job30DungeonTests
 {
     static DogWhisperer dog;
+    static GameObject stairs;
 
     /// <summary>The level's part: hero, camera with its listener (main or free), hint and canvas.</summary>
     /// <summary>The managers, with the SoundManager's Inspector-set source.</summary>
@@ -47,7 +48,7 @@ public class Job30DungeonTests
         sounds.SleepLoop = new AnimationClip { name = "DogSleepLoop" };
         sounds.MinRand = sounds.MaxRand = 5f;
         TestScene.Obj("OldSectionDungeonGuard", typeof(Animation));
-        new GameObject("DogStairs");
+        stairs = new GameObject("DogStairs");
         TestScene.Obj("FluteAudioSource", typeof(AudioSource)).GetComponent<AudioSource>().clip = new AudioClip();
         TestScene.Obj("InventoryItem", typeof(Animator));
         TestScene.Obj("PlayScared", typeof(ParticleSystem));
@@ -68,7 +69,6 @@ public class Job30DungeonTests
     {
         TestScene.Reset("Master Level 6", BuildDogLevel);
         GameManager.Instance.Item_FlutePickedUp = true;
-        GameObject stairs = dog.GetType().GetField("dogStairs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(dog) as GameObject;
         Assert.False(stairs.activeSelf);
 
         TestScene.Tap("Up");
@@ -113,7 +113,7 @@ public class Job30DungeonTests
         TestScene.Tap("Up");
         TestScene.Tap("Skip");
         Assert.False(dog.GetComponent<BoxCollider>().enabled);
-        Assert.True(GameObject.Find("DogStairs") != null);
+        Assert.True(stairs.activeSelf);
         Assert.True(GameManager.Instance.DOG_WHISPERER);
         Assert.Null(Camera.main.GetComponent<CameraShowDog2>());
         Assert.Null(Host.LastException);
