@@ -79,9 +79,6 @@ public class EnemyWalking : MonoBehaviour
 		// Holds the last valid index, not the count; three waypoints give 2, and indices above it
 		// wrap to 0.
 		numberOfWaypoints = WayPointPosition.Length - 1;
-		// Needs WayPointPosition, TurnRightArray and WillTeleport to be at least as long as the
-		// waypoint list, or the lookups throw.
-		goToNextWaypoint();
 
 
 		rayStartPosition = new Vector3(transform.position.x, 0.25f, transform.position.z);
@@ -91,6 +88,10 @@ public class EnemyWalking : MonoBehaviour
 		meshAnimation = GetComponentInChildren<Animation>();
 		
 		co = StartCoroutine(PlayStep());
+
+		// Needs WayPointPosition, TurnRightArray and WillTeleport to be at least as long as the
+		// waypoint list, or the lookups throw.
+		goToNextWaypoint();
 
 		hero = GameObject.Find("Hero").transform;
 

@@ -1,0 +1,118 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
+using Xunit;
+
+/// <summary>Job 17: a guard that sees the hero shoots, the dart hits, and the fail camera restarts the level.</summary>
+public class Job17GuardTests
+{
+    static int builds;
+
+    /// <summary>The hero 5 ahead of the guard at the origin, the camera rig and the fail-camera UI.</summary>
+    static void Build(string scene)
+    {
+        builds++;
+        if (builds == 1)
+        {
+            TestScene.Managers();
+        }
+        GameObject rig = new GameObject("CameraRig");
+        GameObject cam = TestScene.Obj("Main Camera", typeof(Camera), typeof(ScreenSpaceAmbientOcclusion), typeof(CameraInputListener));
+        cam.tag = "MainCamera";
+        cam.GetComponent<CameraInputListener>().enabled = false;
+        cam.transform.parent = rig.transform;
+        GameObject child = TestScene.Obj("ChildCamera");
+        TestScene.Obj("ChildCam", typeof(Camera)).transform.parent = child.transform;
+        TestScene.Obj("UI_Canvas", typeof(Animator));
+        TestScene.Obj("BlackBox", typeof(Animator));
+        TestScene.Obj("CloseHint", typeof(Image));
+        TestScene.Obj("HeroLight");
+
+        GameObject hero = TestScene.Obj("Hero", typeof(BoxCollider), typeof(HeroAnimationController), typeof(HeroMeshRotator), typeof(ParticleEmitter), typeof(HeroFog));
+        hero.transform.position = new Vector3(0, 0, 5);
+        HeroAnimationController hac = hero.GetComponent<HeroAnimationController>();
+        hac.Idle = new AnimationClip();
+        hac.Walk = new AnimationClip();
+        hac.Bed = new AnimationClip();
+        GameObject mesh = TestScene.Obj("HeroMesh", typeof(Animation));
+        mesh.transform.SetParent(hero.transform, false);
+        GameObject target = TestScene.Obj("DartTarget", typeof(BoxCollider));
+        target.transform.SetParent(hero.transform, false);
+        target.transform.localPosition = new Vector3(0, 1, 0);
+        target.GetComponent<BoxCollider>().enabled = false;
+        TestScene.Obj("DartMesh");
+        TestScene.Obj("Dart2Mesh");
+        TestScene.Obj("Dart3Mesh");
+    }
+
+    static T Guard<T>(string tag) where T : MonoBehaviour
+    {
+        GameObject guard = new GameObject(typeof(T).Name);
+        guard.tag = tag;
+        GameObject gmesh = TestScene.Obj("GuardMesh", typeof(Animation), typeof(ParticleSystem));
+        gmesh.transform.SetParent(guard.transform, false);
+        return guard.AddComponent<T>();
+    }
+
+    [Fact]
+    public void StandingGuardShootsAndTheFailCameraRestartsTheLevel()
+    {
+        builds = 0;
+        TestScene.Reset("Master Level 2", Build);
+        EnemyStanding guard = Guard<EnemyStanding>("RookieOfficer");
+        guard.Idle = new AnimationClip();
+        guard.Shoot = new AnimationClip();
+        OfficerSoundManager officer = OfficerSoundManager.Instance;
+        officer.Pistol = new AudioClip();
+        officer.Splash = new AudioClip();
+
+        Assert.True(TestScene.RunUntil(() => GameObject.Find("HeroSeen") != null, 1f));
+        Assert.Equal("EnemyScoring", guard.gameObject.tag);
+        Assert.Same(officer.Pistol, officer.Source.LastOneShot);
+        Assert.NotNull(GameObject.Find("GunSmoke(Clone)"));
+        CameraFailMovement fail = Camera.main.GetComponent<CameraFailMovement>();
+        Assert.NotNull(fail);
+
+        Assert.True(TestScene.RunUntil(() => GameObject.Find("DartHit(Clone)") != null, 20f));
+        Transform dart = GameObject.Find("Dart(Clone)").transform;
+        Assert.Equal("HeroMesh", dart.parent.name);
+        Assert.Same(officer.Splash, officer.Source.LastOneShot);
+        Assert.Equal(1, GameManager.Instance.FAILCount);
+
+        Assert.True(TestScene.RunUntil(() => builds == 2, 120f));
+        Assert.Equal("Master Level 2", SceneManager.GetActiveScene().name);
+        Assert.Equal(1f, MusicManager.Instance.GetComponent<AudioSource>().pitch);
+        Assert.Null(Host.LastException);
+    }
+
+    [Fact]
+    public void TurningGuardFiresThreeDartsAndStopsTheWalkingGuard()
+    {
+        builds = 0;
+        TestScene.Reset("Master Level 2", Build);
+        EnemyTurning turning = Guard<EnemyTurning>("SuperiorOfficer");
+        turning.TurnDirection1 = 0;
+        turning.Source = turning.gameObject.AddComponent<AudioSource>();
+        EnemyWalking walking = Guard<EnemyWalking>("Badass");
+        walking.gameObject.AddComponent<ParticleEmitter>();
+        walking.Source = walking.gameObject.AddComponent<AudioSource>();
+        walking.Walk = walking.TurnsLeft = walking.Shoot = new AnimationClip();
+        walking.transform.position = new Vector3(10, 0, 0);
+        walking.WayPointPosition = new Vector3[] { new Vector3(10, 0, 0), new Vector3(10, 0, 10) };
+        walking.TurnRightArray = new bool[2];
+        walking.WillTeleport = new bool[2];
+
+        Assert.True(TestScene.RunUntil(() => GameObject.Find("HeroSeen") != null, 1f));
+        Host.Frame();
+        Assert.True(walking == null);
+        Assert.NotNull(GameObject.Find("Dart2(Clone)"));
+        Assert.NotNull(GameObject.Find("Dart3(Clone)"));
+
+        Assert.True(TestScene.RunUntil(() => GameObject.Find("DartHit3(Clone)") != null && GameObject.Find("DartHit2(Clone)") != null, 20f));
+        Assert.Equal("Dart2(Clone)", GameObject.Find("DartHit2(Clone)").transform.parent.name);
+        Assert.Equal("HeroMesh", GameObject.Find("Dart3(Clone)").transform.parent.name);
+        Assert.True(TestScene.RunUntil(() => builds == 2, 120f));
+        Assert.Null(Host.LastException);
+    }
+}
