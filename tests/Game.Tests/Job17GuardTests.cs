@@ -115,4 +115,36 @@ public class Job17GuardTests
         Assert.True(TestScene.RunUntil(() => builds == 2, 120f));
         Assert.Null(Host.LastException);
     }
+
+    [Fact]
+    public void ScrollingGuardStopsTheChaseAndItsFailCameraRestarts()
+    {
+        builds = 0;
+        TestScene.Reset("Master Level 4", Build);
+        GameObject hero = GameObject.Find("Hero");
+        hero.GetComponent<BoxCollider>().center = new Vector3(0, 1, 0);
+        hero.GetComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+        Camera.main.gameObject.AddComponent<CameraInputListenerScrolling>().enabled = false;
+        EmptySpikeWallObjectMover mover = TestScene.Add<EmptySpikeWallObjectMover>("EmptySpikeWallObject");
+        mover.StartIt();
+        EnemyStandingForScrollingLevels guard = Guard<EnemyStandingForScrollingLevels>("Untagged");
+        guard.Idle = new AnimationClip();
+        guard.Shoot = new AnimationClip();
+
+        Assert.True(TestScene.RunUntil(() => GameObject.Find("HeroSeen") != null, 1f));
+        Host.Frame();
+        Host.Frame();
+        Vector3 stopped = mover.transform.position;
+        Host.Frame();
+        Assert.Equal(stopped, mover.transform.position);
+        Assert.Equal("CameraRig", hero.transform.parent.name);
+        Assert.Null(Camera.main.GetComponent<CameraInputListenerScrolling>());
+        Assert.Equal(1, GameManager.Instance.FAILCount);
+
+        Animator canvas = GameObject.Find("UI_Canvas").GetComponent<Animator>();
+        Assert.True(TestScene.RunUntil(() => canvas.GetBool("FadeBlack"), 120f));
+        Assert.Equal(90f, GameObject.Find("HeroMesh").transform.eulerAngles.x, 3);
+        Assert.True(TestScene.RunUntil(() => builds == 2, 20f));
+        Assert.Null(Host.LastException);
+    }
 }
