@@ -29,8 +29,12 @@ public class Job17GuardTests
         TestScene.Obj("CloseHint", typeof(Image));
         TestScene.Obj("HeroLight");
 
-        GameObject hero = TestScene.Obj("Hero", typeof(BoxCollider), typeof(HeroAnimationController), typeof(HeroMeshRotator), typeof(ParticleEmitter), typeof(HeroFog));
+        GameObject hero = TestScene.Obj("Hero", typeof(BoxCollider), typeof(HeroAnimationController), typeof(HeroMeshRotator), typeof(ParticleEmitter), typeof(AudioSource), typeof(HeroFog), typeof(Spinner));
+        hero.transform.parent = new GameObject("Layer1").transform;
         hero.transform.position = new Vector3(0, 0, 5);
+        hero.GetComponent<BoxCollider>().center = new Vector3(0, 1, 0);
+        hero.GetComponent<BoxCollider>().size = new Vector3(0.8f, 2, 0.8f);
+        hero.GetComponent<HeroFog>().Source = hero.GetComponent<AudioSource>();
         HeroAnimationController hac = hero.GetComponent<HeroAnimationController>();
         hac.Idle = new AnimationClip();
         hac.Walk = new AnimationClip();
@@ -44,6 +48,7 @@ public class Job17GuardTests
         TestScene.Obj("DartMesh");
         TestScene.Obj("Dart2Mesh");
         TestScene.Obj("Dart3Mesh");
+        TestScene.Obj("ArrowMarkMesh");
     }
 
     static T Guard<T>(string tag) where T : MonoBehaviour
@@ -53,6 +58,20 @@ public class Job17GuardTests
         GameObject gmesh = TestScene.Obj("GuardMesh", typeof(Animation), typeof(ParticleSystem));
         gmesh.transform.SetParent(guard.transform, false);
         return guard.AddComponent<T>();
+    }
+
+    /// <summary>A patrolling guard walking from <paramref name="start"/> 10 along +z.</summary>
+    static EnemyWalking Walker(Vector3 start)
+    {
+        EnemyWalking walking = Guard<EnemyWalking>("Badass");
+        walking.gameObject.AddComponent<ParticleEmitter>();
+        walking.Source = walking.gameObject.AddComponent<AudioSource>();
+        walking.Walk = walking.TurnsLeft = new AnimationClip();
+        walking.transform.position = start;
+        walking.WayPointPosition = new Vector3[] { start, start + new Vector3(0, 0, 10) };
+        walking.TurnRightArray = new bool[2];
+        walking.WillTeleport = new bool[2];
+        return walking;
     }
 
     [Fact]
@@ -94,14 +113,7 @@ public class Job17GuardTests
         EnemyTurning turning = Guard<EnemyTurning>("SuperiorOfficer");
         turning.TurnDirection1 = 0;
         turning.Source = turning.gameObject.AddComponent<AudioSource>();
-        EnemyWalking walking = Guard<EnemyWalking>("Badass");
-        walking.gameObject.AddComponent<ParticleEmitter>();
-        walking.Source = walking.gameObject.AddComponent<AudioSource>();
-        walking.Walk = walking.TurnsLeft = walking.Shoot = new AnimationClip();
-        walking.transform.position = new Vector3(10, 0, 0);
-        walking.WayPointPosition = new Vector3[] { new Vector3(10, 0, 0), new Vector3(10, 0, 10) };
-        walking.TurnRightArray = new bool[2];
-        walking.WillTeleport = new bool[2];
+        EnemyWalking walking = Walker(new Vector3(10, 0, 0));
 
         Assert.True(TestScene.RunUntil(() => GameObject.Find("HeroSeen") != null, 1f));
         Host.Frame();
@@ -122,8 +134,6 @@ public class Job17GuardTests
         builds = 0;
         TestScene.Reset("Master Level 4", Build);
         GameObject hero = GameObject.Find("Hero");
-        hero.GetComponent<BoxCollider>().center = new Vector3(0, 1, 0);
-        hero.GetComponent<BoxCollider>().size = new Vector3(1, 2, 1);
         Camera.main.gameObject.AddComponent<CameraInputListenerScrolling>().enabled = false;
         EmptySpikeWallObjectMover mover = TestScene.Add<EmptySpikeWallObjectMover>("EmptySpikeWallObject");
         mover.StartIt();
@@ -145,6 +155,30 @@ public class Job17GuardTests
         Assert.True(TestScene.RunUntil(() => canvas.GetBool("FadeBlack"), 120f));
         Assert.Equal(90f, GameObject.Find("HeroMesh").transform.eulerAngles.x, 3);
         Assert.True(TestScene.RunUntil(() => builds == 2, 20f));
+        Assert.Null(Host.LastException);
+    }
+
+    [Fact]
+    public void AWalkingGuardTouchingTheArrowMarkSendsTheHeroBackToHisTile()
+    {
+        builds = 0;
+        TestScene.Reset("Master Level 2", Build);
+        GameObject floor = TestScene.Obj("FloorCollider2x2", typeof(BoxCollider));
+        floor.transform.position = new Vector3(2, -0.5f, 5);
+        floor.GetComponent<BoxCollider>().size = new Vector3(2, 1, 2);
+        Walker(new Vector3(8, 0, 3.2f)).gameObject.AddComponent<BoxCollider>().size = new Vector3(1, 3, 1);
+        Transform hero = GameObject.Find("Hero").transform;
+
+        ArrowMarkManager.Instance.TransformPosition(new Vector3(8, 1, 5), "Floor", "Layer1");
+        Host.Frame();
+        Assert.NotNull(hero.GetComponent<HeroMovement>());
+        Assert.True(TestScene.RunUntil(() => hero.GetComponent<HeroBadassErasesArrowMarkMovement>() != null, 1f));
+        Host.Frame();
+        Assert.Null(hero.GetComponent<HeroMovement>());
+        Assert.Null(GameObject.Find("ArrowMark(Clone)"));
+        Assert.True(TestScene.RunUntil(() => hero.GetComponent<HeroBadassErasesArrowMarkMovement>() == null, 1f));
+        Assert.InRange(hero.position.x, 1.75f, 2.25f);
+        Assert.Equal("Hero", hero.name);
         Assert.Null(Host.LastException);
     }
 }
