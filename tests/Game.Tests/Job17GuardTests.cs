@@ -9,7 +9,7 @@ public class Job17GuardTests
 {
     static int builds;
 
-    /// <summary>The hero 5 ahead of the guard at the origin, the camera rig and the fail-camera UI.</summary>
+    /// <summary>The hero on Layer1, 5 ahead of a guard at the origin; the camera rig; the fail-camera UI; the prefabs' child meshes.</summary>
     static void Build(string scene)
     {
         builds++;
@@ -36,9 +36,7 @@ public class Job17GuardTests
         hero.GetComponent<BoxCollider>().size = new Vector3(0.8f, 2, 0.8f);
         hero.GetComponent<HeroFog>().Source = hero.GetComponent<AudioSource>();
         HeroAnimationController hac = hero.GetComponent<HeroAnimationController>();
-        hac.Idle = new AnimationClip();
-        hac.Walk = new AnimationClip();
-        hac.Bed = new AnimationClip();
+        hac.Idle = hac.Walk = hac.Bed = new AnimationClip();
         GameObject mesh = TestScene.Obj("HeroMesh", typeof(Animation));
         mesh.transform.SetParent(hero.transform, false);
         GameObject target = TestScene.Obj("DartTarget", typeof(BoxCollider));
