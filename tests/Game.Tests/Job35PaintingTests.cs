@@ -17,8 +17,8 @@ public class Job35PaintingTests
     static void Build(string scene)
     {
         TestScene.Managers();
-        SoundManager2D.Instance.WatchPainting = new AudioClip();
-        SoundManager2D.Instance.UnWatchPainting = new AudioClip();
+        SoundManager2D sounds = Object.FindObjectOfType<SoundManager2D>();
+        sounds.WatchPainting = sounds.UnWatchPainting = new AudioClip();
         TestScene.Obj("UI_Canvas", typeof(Animator));
         TestScene.Add<Animator>("ArtDiscovery").transform.SetParent(GameObject.Find("UI_Canvas").transform);
         TestScene.Obj("HatchBottom");

@@ -18,7 +18,7 @@ public class Job36NoteTests
     static void Level(System.Type listener)
     {
         TestScene.Managers();
-        SoundManager2D.Instance.Paper = new AudioClip();
+        Object.FindObjectOfType<SoundManager2D>().Paper = new AudioClip();
         TestScene.Obj("UI_Canvas", typeof(Animator));
         TestScene.Add<Animator>("ArtDiscovery").transform.SetParent(GameObject.Find("UI_Canvas").transform);
         TestScene.Add<Image>("CloseHint");
