@@ -18,7 +18,8 @@ public class Job35PaintingTests
     {
         TestScene.Managers();
         SoundManager2D sounds = Object.FindObjectOfType<SoundManager2D>();
-        sounds.WatchPainting = sounds.UnWatchPainting = new AudioClip();
+        sounds.WatchPainting = new AudioClip();
+        sounds.UnWatchPainting = new AudioClip();
         TestScene.Obj("UI_Canvas", typeof(Animator));
         TestScene.Add<Animator>("ArtDiscovery").transform.SetParent(GameObject.Find("UI_Canvas").transform);
         TestScene.Obj("HatchBottom");
