@@ -11,6 +11,11 @@ public class GalleryHangingThing : MonoBehaviour
     private GameObject[] ScifiThings2;
     private GameObject PopeChairLight;
 
+	void Start()
+	{
+		FindStuff();
+	}
+
 	/// <summary>
 	/// Caches every tagged object once; objects that are inactive at call time are never found, and
 	/// any added later are missed until this runs again.

@@ -1,0 +1,126 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.ImageEffects;
+using Xunit;
+
+/// <summary>Job 38: the Gallery: exhibit sets and lights by zone, the statistics, the maze, the note wall, the pope chair, the gorilla, the blast and the alien.</summary>
+public class Job38GalleryTests
+{
+    static GameObject Tile(string name, float x, float z)
+    {
+        GameObject go = TestScene.Obj(name, typeof(BoxCollider));
+        go.transform.position = new Vector3(x, -0.05f, z);
+        go.GetComponent<BoxCollider>().size = new Vector3(1f, 0.1f, 1f);
+        go.layer = 15;
+        return go;
+    }
+
+    static void Tagged(string name, string tag)
+    {
+        new GameObject(name).tag = tag;
+    }
+
+    static void Build(string scene)
+    {
+        TestScene.Managers();
+        Object.FindObjectOfType<MusicManager>().StatuesHumming = (AudioClip)Resources.Load("StatuesHumming", typeof(AudioClip));
+        TestScene.Obj("UI_Canvas", typeof(Animator));
+        TestScene.Obj("DialogCanvas", typeof(Animator));
+        TestScene.Add<Text>("DialogText").transform.SetParent(GameObject.Find("DialogCanvas").transform);
+        TestScene.Add<Animator>("GraveyardStatue01").transform.SetParent(new GameObject("GalleryStatue").transform);
+        TestScene.Obj("Torches");
+        TestScene.Obj("NewSparkles");
+        TestScene.Obj("TorchLights", typeof(Animator));
+        TestScene.Obj("ArrowMarkMesh");
+        TestScene.Obj("Lights", typeof(Animator));
+        TestScene.Obj("ProbelSound", typeof(AudioSource));
+        TestScene.Obj("masterdevice_ani", typeof(Animator), typeof(AudioSource), typeof(MasterDeviceSound));
+        TestScene.Obj("ChildCamera", typeof(Camera), typeof(VignetteAndChromaticAberration), typeof(Fisheye));
+        TestScene.Obj("StartCheck", typeof(GalleryHangingThing), typeof(GalleryManager));
+        Tagged("Cable", "Cable");
+        Tagged("ModernExhibit", "Cable2");
+        Tagged("OldExhibit", "Cable3");
+        Tagged("ScifiExhibit", "Cable4");
+        TestScene.Obj("PopeChairLight");
+        TestScene.Obj("M3_Gorilla", typeof(Animator), typeof(AudioSource), typeof(M3_Gorilla));
+        TestScene.Obj("SleepParticle", typeof(ParticleSystem));
+
+        Transform layer = new GameObject("Layer1").transform;
+        GameObject cam = TestScene.Obj("Main Camera", typeof(Camera), typeof(GalleryExplosion).Assembly.GetType("CameraShake"), typeof(NoteWallCamera));
+        cam.tag = "MainCamera";
+        cam.transform.SetParent(layer);
+        cam.GetComponent<NoteWallCamera>().enabled = false;
+        CameraInputListenerRoom listener = cam.AddComponent<CameraInputListenerRoom>();
+        listener.Pos = new[] { new Vector3(13f, 10f, -24f) };
+        listener.RotX = new[] { 60f };
+        listener.RotY = new[] { 0f };
+
+        GameObject hero = TestScene.Obj("Hero", typeof(BoxCollider), typeof(ParticleEmitter), typeof(AudioSource), typeof(HeroMeshRotator), typeof(HeroFog), typeof(Spinner));
+        hero.transform.position = new Vector3(13f, 0f, -18f);
+        hero.GetComponent<BoxCollider>().size = new Vector3(0.5f, 2f, 0.5f);
+        hero.layer = 8;
+        hero.transform.SetParent(layer);
+        hero.GetComponent<HeroFog>().Source = hero.GetComponent<AudioSource>();
+        HeroAnimationController animation = hero.AddComponent<HeroAnimationController>();
+        animation.Idle = animation.Idle2 = animation.Idle3 = animation.Idle4 = animation.Walk = animation.Bed = new AnimationClip();
+        TestScene.Add<Animation>("HeroMesh").transform.SetParent(hero.transform, false);
+
+        Tile("FloorCollider2x2", 13f, -18f);
+        GameObject lobby = Tile("FloorCollider2x2", 13f, -19f);
+        lobby.AddComponent<LobbyLights>();
+        lobby.AddComponent<WakeUpGalleryStatue>();
+        lobby.AddComponent<MonkeyYes>();
+        GameObject modern = Tile("FloorCollider2x2", 13f, -20f);
+        modern.AddComponent<ModernLights>();
+        modern.AddComponent<EnterMaze>();
+        GameObject entrance = Tile("FloorCollider2x2", 13f, -21f);
+        entrance.AddComponent<EntranceLights>();
+        entrance.AddComponent<MonkeyNo>();
+        Tile("RandomNotes", 13f, -16f);
+    }
+
+    static void Step(string button)
+    {
+        TestScene.Tap(button);
+        Assert.True(TestScene.RunUntil(() => GameObject.Find("Hero").GetComponent<HeroMovement>() == null, 2f));
+    }
+
+    [Fact]
+    public void WalkingThroughTheZonesSwitchesLightsExhibitsMazeAndMusicAndTheStatueTellsTheStatistics()
+    {
+        TestScene.Reset("Gallery", Build);
+        GameManager game = GameManager.Instance;
+        game.Art01Collected = game.Art02Collected = game.RN01Collected = game.RN061Collected = game.Hat01Found = true;
+        game.FAILCount = 7;
+        MusicManager.Instance.PlayMusic("StatuesHumming");
+        Animator lights = GameObject.Find("Lights").GetComponent<Animator>();
+
+        // The lobby: its lights, the exhibit sets away, the gorilla's own sound, and the statue's count.
+        Step("Down");
+        Assert.True(lights.GetBool("Lobby"));
+        Assert.Null(GameObject.Find("ModernExhibit"));
+        Assert.Equal("Empty", MusicManager.Instance.Source.clip.name);
+        Assert.Equal(0.9f * MusicManager.Instance.MASTERMusicVolume, GameObject.Find("M3_Gorilla").GetComponent<AudioSource>().volume);
+        Assert.True(GameObject.Find("DialogCanvas").GetComponent<Animator>().GetBool("On"));
+        Assert.Equal("Found you have 10 % of\nthings:\n    - Random Notes: 1/15\n    - Fine Pieces of Art: 2/15\n    - Funny Hats: 1/8\n\nFailed you have 7 times.",
+            GameObject.Find("DialogText").GetComponent<Text>().text);
+
+        // The modern section shows its exhibits, and the maze starts its effects.
+        Step("Down");
+        Assert.True(lights.GetBool("ModernSection"));
+        Assert.False(lights.GetBool("Lobby"));
+        Assert.NotNull(GameObject.Find("ModernExhibit"));
+        Assert.True(GameObject.Find("Hero").GetComponent<HeroFog>().IsAtGalleryMaze);
+        Assert.True(GameObject.Find("ChildCamera").GetComponent<Fisheye>().enabled);
+
+        // The entrance hides the note wall and the pope chair light, and the statues hum again.
+        Step("Down");
+        Assert.True(lights.GetBool("LobbyEntrance"));
+        Assert.Equal(16, GameObject.Find("Cable").layer);
+        Assert.Null(GameObject.Find("RandomNotes"));
+        Assert.Null(GameObject.Find("PopeChairLight"));
+        Assert.Same(MusicManager.Instance.StatuesHumming, MusicManager.Instance.Source.clip);
+        Assert.Equal(0f, GameObject.Find("M3_Gorilla").GetComponent<AudioSource>().volume);
+        Assert.Null(Host.LastException);
+    }
+}
