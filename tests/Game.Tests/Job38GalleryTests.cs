@@ -77,6 +77,29 @@ public class Job38GalleryTests
         entrance.AddComponent<EntranceLights>();
         entrance.AddComponent<MonkeyNo>();
         Tile("RandomNotes", 13f, -16f);
+        Tile("GalleryOfficeChair01", 12f, -21f);
+
+        // The note wall's and the pope chair's parts.
+        NoteWallCamera wall = cam.GetComponent<NoteWallCamera>();
+        wall.needToKnowInfo = true;
+        wall.zoomAmount = new Vector3(0f, 0f, 1f);
+        for (int i = 0; i < 16; i++)
+        {
+            wall.noteLocation[i] = new Vector3(i, 5f, -10f);
+        }
+        TestScene.Add<MeshRenderer>("ExtraBlackMesh").enabled = false;
+        TestScene.Add<Image>("CloseHint");
+        TestScene.Add<Image>("CloseHint2");
+        TestScene.Add<SkinnedMeshRenderer>("Body").transform.SetParent(GameObject.Find("HeroMesh").transform, false);
+        TestScene.Add<Light>("HeroLight");
+        TestScene.Obj("GalleryOfficeTableToDisapear");
+        TestScene.Obj("Helmet");
+        foreach (string name in new[] { "MDParticle", "MachineSmoke", "BreakWall" })
+        {
+            TestScene.Obj(name, typeof(ParticleSystem)).GetComponent<ParticleSystem>().enableEmission = false;
+        }
+        TestScene.Obj("ExplosedWallColliders").transform.position = new Vector3(0f, -50f, 0f);
+        TestScene.Obj("DestroyableStuff");
     }
 
     static void Step(string button)
@@ -121,6 +144,81 @@ public class Job38GalleryTests
         Assert.Null(GameObject.Find("PopeChairLight"));
         Assert.Same(MusicManager.Instance.StatuesHumming, MusicManager.Instance.Source.clip);
         Assert.Equal(0f, GameObject.Find("M3_Gorilla").GetComponent<AudioSource>().volume);
+        Assert.Null(Host.LastException);
+    }
+
+    [Fact]
+    public void TheNoteWallBrowsesTheCollectedNotesZoomsAndSkipGivesTheRoomBack()
+    {
+        TestScene.Reset("Gallery", Build);
+        Transform cam = Camera.main.transform;
+        NoteWallCamera wall = cam.GetComponent<NoteWallCamera>();
+
+        TestScene.Tap("Up");
+        Assert.True(wall.enabled);
+        Assert.False(cam.GetComponent<CameraInputListenerRoom>().enabled);
+        Assert.Null(GameObject.Find("GalleryOfficeTableToDisapear"));
+        Assert.Equal("MenuMusic", MusicManager.Instance.Source.clip.name);
+        Host.Run(2f);
+        Assert.True(Vector3.Distance(cam.position, wall.noteLocation[0]) < 0.01f);
+
+        // Left of the first note stays there; Right moves on; Up zooms in once and Down back out.
+        TestScene.Tap("Left");
+        TestScene.Tap("Right");
+        TestScene.Tap("Up");
+        TestScene.Tap("Up");
+        Host.Run(2f);
+        Assert.True(Vector3.Distance(cam.position, wall.noteLocation[1] + wall.zoomAmount) < 0.01f);
+        TestScene.Tap("Down");
+        Host.Run(2f);
+        Assert.True(Vector3.Distance(cam.position, wall.noteLocation[1]) < 0.01f);
+
+        // The sixteenth note is not collected: the last step stays on the fifteenth.
+        for (int n = 0; n < 14; n++)
+        {
+            TestScene.Tap("Right");
+        }
+        Host.Run(2f);
+        Assert.True(Vector3.Distance(cam.position, wall.noteLocation[14]) < 0.01f);
+
+        TestScene.Tap("Skip");
+        Assert.False(wall.enabled);
+        Assert.True(cam.GetComponent<CameraInputListenerRoom>().enabled);
+        Assert.NotNull(GameObject.Find("GalleryOfficeTableToDisapear"));
+        Assert.Equal("Empty", MusicManager.Instance.Source.clip.name);
+        Assert.False(GameObject.Find("CloseHint").GetComponent<Image>().enabled);
+        Assert.Null(Host.LastException);
+    }
+
+    [Fact]
+    public void ThePopeChairScansWithThePopeHatOpensTheSecretWallAndDownLeavesIt()
+    {
+        TestScene.Reset("Gallery", Build);
+        GameManager.Instance.WearingHat07 = true;
+        GameObject hero = GameObject.Find("Hero");
+        hero.transform.position = new Vector3(13f, 0f, -21f);
+        Animator device = GameObject.Find("masterdevice_ani").GetComponent<Animator>();
+
+        TestScene.Tap("Left");
+        Assert.NotNull(hero.GetComponent<JumpToPopeChair>());
+        Assert.False(Camera.main.GetComponent<CameraInputListenerRoom>().enabled);
+        Host.Run(1.1f);
+        Assert.True(device.GetBool("ScanningTime"));
+        Assert.True(GameObject.Find("MDParticle").GetComponent<ParticleSystem>().enableEmission);
+        Assert.True(Vector3.Distance(hero.transform.position, new Vector3(13f, 0.85f, -20f)) < 0.05f);
+        Host.Run(1f);
+        Assert.True(GameManager.Instance.FAKE_POPE);
+        Assert.True(TemporaryManager.Instance.PaaviMachined);
+        Assert.Equal(Vector3.zero, GameObject.Find("ExplosedWallColliders").transform.position);
+        Assert.Null(GameObject.Find("DestroyableStuff"));
+
+        TestScene.Tap("Down");
+        Host.Run(2f);
+        Assert.Null(hero.GetComponent<JumpToPopeChair>());
+        Assert.True(Camera.main.GetComponent<CameraInputListenerRoom>().enabled);
+        Assert.False(device.GetBool("ScanningTime"));
+        Assert.False(GameObject.Find("MDParticle").GetComponent<ParticleSystem>().enableEmission);
+        Assert.True(Vector3.Distance(hero.transform.position, new Vector3(13f, 0.2f, -22f)) < 0.1f);
         Assert.Null(Host.LastException);
     }
 }
