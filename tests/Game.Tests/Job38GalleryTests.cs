@@ -42,7 +42,21 @@ public class Job38GalleryTests
         Tagged("OldExhibit", "Cable3");
         Tagged("ScifiExhibit", "Cable4");
         TestScene.Obj("PopeChairLight");
-        TestScene.Obj("M3_Gorilla", typeof(Animator), typeof(AudioSource), typeof(M3_Gorilla));
+        M3_Gorilla gorilla = TestScene.Obj("M3_Gorilla", typeof(Animator), typeof(AudioSource), typeof(M3_Gorilla)).GetComponent<M3_Gorilla>();
+        gorilla.minSleeps = 1;
+        gorilla.maxSleeps = 2;
+        gorilla.sleeping = new AudioClip();
+        gorilla.wakingUp1 = new AudioClip();
+        gorilla.wakingUp2 = new AudioClip();
+        TestScene.Add<GalleryExplosion>("GalleryExplosion");
+        GalleryAlienController alien = TestScene.Add<GalleryAlienController>("GalleryAlien");
+        alien.points = new[] { Vector3.zero, new Vector3(4f, 0f, 0f), new Vector3(4f, 0f, 4f), new Vector3(0f, 0f, 4f) };
+        alien.walkingSpeed = 2f;
+        alien.turningSpeed = 20f;
+        alien.secondsToTurn = 100f;
+        alien.changeDirectionCooldown = alien.reverseDirectionCooldown = 1f;
+        new GameObject("AlienCompass").transform.SetParent(alien.transform);
+        GameObject.Find("AlienCompass").transform.localPosition = Vector3.forward;
         TestScene.Obj("SleepParticle", typeof(ParticleSystem));
 
         Transform layer = new GameObject("Layer1").transform;
@@ -219,6 +233,40 @@ public class Job38GalleryTests
         Assert.False(device.GetBool("ScanningTime"));
         Assert.False(GameObject.Find("MDParticle").GetComponent<ParticleSystem>().enableEmission);
         Assert.True(Vector3.Distance(hero.transform.position, new Vector3(13f, 0.2f, -22f)) < 0.1f);
+        Assert.Null(Host.LastException);
+    }
+
+    [Fact]
+    public void TheGorillaSnoresThenWakesTheBlastShakesAndSoundsAndTheAlienTurnsBackBeforeTheHero()
+    {
+        TestScene.Reset("Gallery", Build);
+        M3_Gorilla gorilla = GameObject.Find("M3_Gorilla").GetComponent<M3_Gorilla>();
+        Assert.Equal("Sleeping", gorilla.anim.CurrentState);
+        Assert.Same(gorilla.sleeping, gorilla.audioS.clip);
+        Assert.True(GameObject.Find("SleepParticle").GetComponent<ParticleSystem>().enableEmission);
+        Host.Run(3f);
+        Assert.Equal("Waking", gorilla.anim.CurrentState);
+        Assert.Same(gorilla.wakingUp1, gorilla.audioS.clip);
+        Assert.False(GameObject.Find("SleepParticle").GetComponent<ParticleSystem>().enableEmission);
+        Host.Run(1f);
+        Assert.Same(gorilla.wakingUp2, gorilla.audioS.clip);
+
+        // The blast's animation event: a second later the camera shakes and the explosion sounds.
+        EXPLOSIONSoundManager.Instance.EXPLOSION = new AudioClip();
+        GameObject.Find("GalleryExplosion").GetComponent<GalleryExplosion>().TriggerExplosion();
+        Host.Run(1.05f);
+        Assert.Same(EXPLOSIONSoundManager.Instance.EXPLOSION, EXPLOSIONSoundManager.Instance.Source.LastOneShot);
+        Assert.Equal(new Vector3(15f, 9f, -16f), EXPLOSIONSoundManager.Instance.transform.position);
+
+        // The alien's patrol: the hero stepping in front of it sends it back to the point it left.
+        TestScene.Reset("Gallery", Build);
+        Transform alien = GameObject.Find("GalleryAlien").transform;
+        Host.Run(0.5f);
+        float x = alien.position.x;
+        Assert.True(x > 2f && System.Math.Abs(alien.position.z) < 0.01f);
+        GameObject.Find("Hero").transform.position = alien.position + new Vector3(1.5f, 0f, 0f);
+        Host.Run(0.5f);
+        Assert.True(alien.position.x < x - 1f);
         Assert.Null(Host.LastException);
     }
 }
