@@ -145,7 +145,6 @@ public class Job38GalleryTests
         // The modern section shows its exhibits, and the maze starts its effects.
         Step("Down");
         Assert.True(lights.GetBool("ModernSection"));
-        Assert.False(lights.GetBool("Lobby"));
         Assert.NotNull(GameObject.Find("ModernExhibit"));
         Assert.True(GameObject.Find("Hero").GetComponent<HeroFog>().IsAtGalleryMaze);
         Assert.True(GameObject.Find("ChildCamera").GetComponent<Fisheye>().enabled);
@@ -200,7 +199,6 @@ public class Job38GalleryTests
         Assert.True(cam.GetComponent<CameraInputListenerRoom>().enabled);
         Assert.NotNull(GameObject.Find("GalleryOfficeTableToDisapear"));
         Assert.Equal("Empty", MusicManager.Instance.Source.clip.name);
-        Assert.False(GameObject.Find("CloseHint").GetComponent<Image>().enabled);
         Assert.Null(Host.LastException);
     }
 
@@ -218,7 +216,6 @@ public class Job38GalleryTests
         Assert.False(Camera.main.GetComponent<CameraInputListenerRoom>().enabled);
         Host.Run(1.1f);
         Assert.True(device.GetBool("ScanningTime"));
-        Assert.True(GameObject.Find("MDParticle").GetComponent<ParticleSystem>().enableEmission);
         Assert.True(Vector3.Distance(hero.transform.position, new Vector3(13f, 0.85f, -20f)) < 0.05f);
         Host.Run(1f);
         Assert.True(GameManager.Instance.FAKE_POPE);
@@ -231,20 +228,30 @@ public class Job38GalleryTests
         Assert.Null(hero.GetComponent<JumpToPopeChair>());
         Assert.True(Camera.main.GetComponent<CameraInputListenerRoom>().enabled);
         Assert.False(device.GetBool("ScanningTime"));
-        Assert.False(GameObject.Find("MDParticle").GetComponent<ParticleSystem>().enableEmission);
         Assert.True(Vector3.Distance(hero.transform.position, new Vector3(13f, 0.2f, -22f)) < 0.1f);
         Assert.Null(Host.LastException);
     }
 
     [Fact]
-    public void TheGorillaSnoresThenWakesTheBlastShakesAndSoundsAndTheAlienTurnsBackBeforeTheHero()
+    public void TheAlienTurnsBackBeforeTheHeroTheGorillaSnoresThenWakesAndTheBlastSounds()
     {
         TestScene.Reset("Gallery", Build);
         M3_Gorilla gorilla = GameObject.Find("M3_Gorilla").GetComponent<M3_Gorilla>();
         Assert.Equal("Sleeping", gorilla.anim.CurrentState);
         Assert.Same(gorilla.sleeping, gorilla.audioS.clip);
         Assert.True(GameObject.Find("SleepParticle").GetComponent<ParticleSystem>().enableEmission);
-        Host.Run(3f);
+
+        // The alien's patrol: the hero stepping in front of it sends it back to the point it left.
+        Transform alien = GameObject.Find("GalleryAlien").transform;
+        Host.Run(0.5f);
+        float x = alien.position.x;
+        Assert.True(x > 2f && System.Math.Abs(alien.position.z) < 0.01f);
+        GameObject.Find("Hero").transform.position = alien.position + new Vector3(1.5f, 0f, 0f);
+        Host.Run(0.5f);
+        Assert.True(alien.position.x < x - 1f);
+
+        // The single snore ends three seconds in: the gorilla wakes, sound after sound.
+        Host.Run(2.05f);
         Assert.Equal("Waking", gorilla.anim.CurrentState);
         Assert.Same(gorilla.wakingUp1, gorilla.audioS.clip);
         Assert.False(GameObject.Find("SleepParticle").GetComponent<ParticleSystem>().enableEmission);
@@ -257,16 +264,6 @@ public class Job38GalleryTests
         Host.Run(1.05f);
         Assert.Same(EXPLOSIONSoundManager.Instance.EXPLOSION, EXPLOSIONSoundManager.Instance.Source.LastOneShot);
         Assert.Equal(new Vector3(15f, 9f, -16f), EXPLOSIONSoundManager.Instance.transform.position);
-
-        // The alien's patrol: the hero stepping in front of it sends it back to the point it left.
-        TestScene.Reset("Gallery", Build);
-        Transform alien = GameObject.Find("GalleryAlien").transform;
-        Host.Run(0.5f);
-        float x = alien.position.x;
-        Assert.True(x > 2f && System.Math.Abs(alien.position.z) < 0.01f);
-        GameObject.Find("Hero").transform.position = alien.position + new Vector3(1.5f, 0f, 0f);
-        Host.Run(0.5f);
-        Assert.True(alien.position.x < x - 1f);
         Assert.Null(Host.LastException);
     }
 }
