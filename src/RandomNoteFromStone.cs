@@ -68,12 +68,12 @@ public class RandomNoteFromStone : MonoBehaviour {
 			Camera.main.GetComponent<CameraInputListenerFree>().rightPressedMovement = false;
 			Camera.main.GetComponent<CameraInputListenerFree>().leftPressedMovement = false;
 
-			// The Graveyard camera carries only the free listener, disabled above; a plain or
-			// scrolling listener, where one is there too, is disabled as well.
+			// A level has either the plain listener or the scrolling one; when the plain one is
+			// absent, the scrolling one is assumed to be there.
 			if (Camera.main.GetComponent<CameraInputListener> () != null) {
 				Camera.main.GetComponent<CameraInputListener> ().enabled = false;
 			}
-			else if (Camera.main.GetComponent<CameraInputListenerScrolling> () != null) {
+			else {
 				Camera.main.GetComponent<CameraInputListenerScrolling> ().enabled = false;
 			}
 

@@ -201,6 +201,8 @@ public class Job36NoteTests
         TestScene.Reset("Graveyard", scene =>
         {
             Level(typeof(CameraInputListenerFree));
+            // RandomNoteFromStone takes a camera without the plain listener to carry the scrolling one.
+            Camera.main.gameObject.AddComponent<CameraInputListenerScrolling>().enabled = false;
             Box("GraveyardScrollInTheStone", new Vector3(0f, 0f, 2f), 15);
             TestScene.Add<Animator>("GraveyardScroll");
             TestScene.Add<Animator>("DialogCanvas").transform.SetParent(new GameObject("GraveyardGhostlySkull").transform);
