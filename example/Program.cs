@@ -11,7 +11,7 @@ public static class Program
 {
     public static void Main(string[] args)
     {
-        Host.DataPath = args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "InsaneStart");
+        Host.DataPath = args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "GameStart");
         Directory.CreateDirectory(Host.DataPath);
         Host.Scenes = new List<string> { "Calrivel", "MainMenu", "Master Level 1", "Master Level 2",
             "Master Level 3", "Master Level 4", "Master Level 5", "Master Level 6", "Master Level 7",

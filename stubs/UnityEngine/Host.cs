@@ -47,7 +47,7 @@ namespace UnityEngine
 
         static string DefaultDataPath()
         {
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "InsaneGame");
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "GameData");
         }
 
         /// <summary>
