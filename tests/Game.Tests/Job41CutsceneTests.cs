@@ -1,0 +1,126 @@
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Job 41: cutscenes run their steps and load their next scene, where the intro text types; hints show and hide.</summary>
+public class Job41CutsceneTests
+{
+    static void BuildCutscene(string scene)
+    {
+        if (scene == "Cutscene")
+        {
+            TestScene.Managers();
+            GameObject sounds3D = new GameObject("SoundManagers3D");
+            Object.DontDestroyOnLoad(sounds3D);
+            SoundManager.Instance.transform.SetParent(sounds3D.transform);
+            TestScene.Obj("UI_Canvas", typeof(Animator)).GetComponent<Animator>().SetBool("FadeBlack", true);
+            TestScene.Obj("DialogCanvas", typeof(Animator));
+            TestScene.Add<Text>("DialogText").text = "left over";
+            GameObject hints = TestScene.Obj("CutSceneHints", typeof(Animator));
+            foreach (string icon in new[] { "FirstIcon", "SecondIcon", "ThirdIcon" })
+            {
+                TestScene.Add<Image>(icon).transform.SetParent(hints.transform);
+                foreach (string arrow in new[] { "Up", "Right", "Down", "Left" })
+                {
+                    TestScene.Add<Image>(icon + "Arrow" + arrow);
+                }
+            }
+            new GameObject("HeroEmptyGameObject");
+            new GameObject("Spotlight");
+            new GameObject("LadderStack");
+            new GameObject("Main Camera");
+            TestScene.Obj("FallingSound", typeof(AudioSource));
+            GameObject flead = TestScene.Obj("Flead", typeof(TeleFlyingHeadIdleAnimator));
+            TestScene.Obj("FleadWithAnimator", typeof(Animator)).transform.SetParent(flead.transform);
+            GameObject particles = new GameObject("Particles");
+            TestScene.Add<DropTheParticles>("ParticlesToDrop").transform.SetParent(particles.transform);
+
+            TeleCutSceneScript cutscene = TestScene.Obj("Dropping Things", typeof(Animator)).AddComponent<TeleCutSceneScript>();
+            cutscene.flead = flead.transform;
+            cutscene.lineCount = 2;
+            cutscene.lines = new[] { "Hello there", "Go" };
+            cutscene.levelOfEmotion = new[] { 0, 2 };
+            cutscene.gestures = new[] { "Up", "Down", "Left", "Right", "Right", "Up" };
+            cutscene.Up = new Sprite();
+            cutscene.Down = new Sprite();
+            cutscene.Left = new Sprite();
+            cutscene.Right = new Sprite();
+            typeof(TeleCutSceneScript).GetField("nextScene", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(cutscene, "Angry Greg's Room");
+        }
+        else if (scene == "Angry Greg's Room")
+        {
+            GameObject canvas = TestScene.Obj("UI_Canvas", typeof(Animator));
+            canvas.GetComponent<Animator>().SetBool("FadeBlack", true);
+            GameObject text = TestScene.Obj("Text", typeof(Text), typeof(Animator), typeof(AudioSource));
+            text.transform.SetParent(canvas.transform);
+            text.GetComponent<Text>().text = "Room";
+            AutoType type = text.AddComponent<AutoType>();
+            type.Source = text.GetComponent<AudioSource>();
+            type.ButtonClickNormal = type.ButtonClickNormal2 = type.ButtonClickNormal3 = new AudioClip();
+            type.ButtonClickExit = type.ButtonClickExit2 = type.ButtonClickExit3 = new AudioClip();
+            TestScene.Obj("DialogCanvas", typeof(Animator));
+            new GameObject("Hero");
+            CameraInputListenerRoom listener = TestScene.Add<CameraInputListenerRoom>("Main Camera");
+            listener.Pos = new[] { Vector3.zero };
+            listener.RotX = listener.RotY = new[] { 0f };
+        }
+    }
+
+    [Fact]
+    public void TheFallingCutsceneTalksTakesTheArrowSetsAndLoadsTheRoomWhereTheIntroTextTypes()
+    {
+        TestScene.Reset("MainMenu", BuildCutscene);
+        Host.Scenes.Insert(2, "Cutscene");
+        SceneManager.LoadScene("Cutscene");
+        Host.Frame();
+        Host.Frame();
+        Animator fade = GameObject.Find("UI_Canvas").GetComponent<Animator>();
+        Text dialog = GameObject.Find("DialogText").GetComponent<Text>();
+        Animator hints = GameObject.Find("CutSceneHints").GetComponent<Animator>();
+        Assert.False(fade.GetBool("FadeBlack"));
+        Assert.Equal("", dialog.text);
+
+        // The head arrives and speaks the first line, then shows the first arrow set.
+        Host.Run(6.5f);
+        Assert.Equal("Hello there", dialog.text);
+        Assert.True(GameObject.Find("FirstIconArrowUp").GetComponent<Image>().enabled);
+        Assert.True(GameObject.Find("SecondIconArrowDown").GetComponent<Image>().enabled);
+        Assert.True(hints.GetBool("ThirdIcon"));
+
+        // A wrong arrow rewinds the set.
+        TestScene.Tap("Up");
+        Assert.False(hints.GetBool("FirstIcon"));
+        TestScene.Tap("Right");
+        Assert.True(hints.GetBool("FirstIcon"));
+        Assert.Same(SoundManager2D.Instance.FAILURE, SoundManager2D.Instance.Source.LastOneShot);
+
+        foreach (string arrow in new[] { "Up", "Down", "Left" })
+        {
+            TestScene.Tap(arrow);
+        }
+        Host.Run(1.5f);
+        Assert.Equal("Go", dialog.text);
+        Assert.True(GameObject.Find("ThirdIconArrowUp").GetComponent<Image>().enabled);
+
+        foreach (string arrow in new[] { "Right", "Right", "Up" })
+        {
+            TestScene.Tap(arrow);
+        }
+        Host.Run(2f);
+        Assert.True(fade.GetBool("FadeBlack"));
+        Assert.Equal(-15f, GameObject.Find("ParticlesToDrop").transform.position.y);
+        Assert.True(TestScene.RunUntil(() => SceneManager.GetActiveScene().name == "Angry Greg's Room", 3f));
+        Host.Frame();
+
+        // The room clears the fade and the intro text types itself out, then hides.
+        Assert.False(GameObject.Find("UI_Canvas").GetComponent<Animator>().GetBool("FadeBlack"));
+        Text intro = GameObject.Find("Text").GetComponent<Text>();
+        Assert.Equal("", intro.text);
+        Assert.True(TestScene.RunUntil(() => GameObject.Find("Text").GetComponent<Animator>().GetBool("TextOff"), 2f));
+        Assert.Equal("Room", intro.text);
+        Assert.False(GameManager.Instance.NeedToTypeText);
+        Assert.Null(Host.LastException);
+    }
+}
