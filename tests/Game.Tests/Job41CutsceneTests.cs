@@ -123,4 +123,38 @@ public class Job41CutsceneTests
         Assert.False(GameManager.Instance.NeedToTypeText);
         Assert.Null(Host.LastException);
     }
+
+    [Fact]
+    public void TheJumpHintShowsUntilSkipThenHandsControlBackToTheLevelCamera()
+    {
+        TestScene.Reset("Master Level 3", scene =>
+        {
+            TestScene.Managers();
+            TestScene.Obj("UI_Canvas", typeof(Animator));
+            new GameObject("HatchBottom");
+            foreach (string hint in new[] { "CloseHint", "JumpHintBackground", "JumpHintBackground2", "JumpHint" })
+            {
+                TestScene.Add<Image>(hint).enabled = false;
+            }
+            new GameObject("Hero").transform.rotation = Quaternion.Euler(0f, 90f, 0f);
+            GameObject cam = TestScene.Obj("Main Camera", typeof(Camera), typeof(CameraInputListener));
+            cam.GetComponent<CameraInputListener>().enabled = false;
+            cam.AddComponent<CameraJumpHint>();
+        });
+        Host.Run(1f);
+        Assert.True(GameObject.Find("JumpHint").GetComponent<Image>().enabled);
+        Assert.True(GameObject.Find("CloseHint").GetComponent<Image>().enabled);
+        Assert.True(GameManager.Instance.CloseHintEnabled);
+        Assert.Equal("Empty", MusicManager.Instance.Source.clip.name);
+        Assert.True(Quaternion.Angle(GameObject.Find("Hero").transform.rotation, Quaternion.identity) < 1f);
+
+        TestScene.Tap("Skip");
+        GameObject camera = GameObject.Find("Main Camera");
+        Assert.False(GameObject.Find("JumpHintBackground").GetComponent<Image>().enabled);
+        Assert.False(GameObject.Find("CloseHint").GetComponent<Image>().enabled);
+        Assert.False(GameManager.Instance.CloseHintEnabled);
+        Assert.True(camera.GetComponent<CameraInputListener>().enabled);
+        Assert.Null(camera.GetComponent<CameraJumpHint>());
+        Assert.Null(Host.LastException);
+    }
 }
