@@ -19,19 +19,27 @@ public class TeleFlyingHeadIdleAnimator : MonoBehaviour {
 
     IEnumerator PlayRandomIdleAnimation()
     {
-        // Both operands test the same flag, so this is a single check that talking has not begun.
-        if (!droppings.GetComponent<TeleCutSceneScript>().timeToStartTalking && !droppings.GetComponent<TeleCutSceneScript>().timeToStartTalking)
+        if (!TalkingHasStarted())
         {
             PlayRandomIdleClip();
             yield return new WaitForSeconds(1.25f);
             // Checked again after the clip because talking may begin during the 1.25-second wait,
             // and its speaking trigger must not be overridden.
-            if (!droppings.GetComponent<TeleCutSceneScript>().timeToStartTalking)
+            if (!TalkingHasStarted())
             {
                 anim.SetTrigger("FlyingHead_Idle");
             }
         }
         
+    }
+
+    /// <summary>
+    /// The sewers cutscene has its own script and no "Dropping Things", so its flag is read there.
+    /// </summary>
+    bool TalkingHasStarted()
+    {
+        SewersCutSceneScript sewers = FindObjectOfType<SewersCutSceneScript>();
+        return sewers != null ? sewers.timeToStartTalking : droppings.GetComponent<TeleCutSceneScript>().timeToStartTalking;
     }
 
     public void PlayRandomIdleClip()

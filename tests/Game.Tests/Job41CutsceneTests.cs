@@ -7,47 +7,62 @@ using Xunit;
 /// <summary>Job 41: cutscenes run their steps and load their next scene, where the intro text types; hints show and hide.</summary>
 public class Job41CutsceneTests
 {
+    /// <summary>What both flying-head cutscenes look up: the dialog, the arrow hints and the head.</summary>
+    static void CutsceneParts()
+    {
+        TestScene.Managers();
+        GameObject sounds3D = new GameObject("SoundManagers3D");
+        Object.DontDestroyOnLoad(sounds3D);
+        SoundManager.Instance.transform.SetParent(sounds3D.transform);
+        TestScene.Obj("UI_Canvas", typeof(Animator)).GetComponent<Animator>().SetBool("FadeBlack", true);
+        TestScene.Obj("DialogCanvas", typeof(Animator));
+        TestScene.Add<Text>("DialogText").text = "left over";
+        GameObject hints = TestScene.Obj("CutSceneHints", typeof(Animator));
+        foreach (string icon in new[] { "FirstIcon", "SecondIcon", "ThirdIcon" })
+        {
+            TestScene.Add<Image>(icon).transform.SetParent(hints.transform);
+            foreach (string arrow in new[] { "Up", "Right", "Down", "Left" })
+            {
+                TestScene.Add<Image>(icon + "Arrow" + arrow);
+            }
+        }
+        new GameObject("HeroEmptyGameObject");
+        new GameObject("Spotlight");
+        new GameObject("Main Camera");
+        GameObject flead = TestScene.Obj("Flead", typeof(TeleFlyingHeadIdleAnimator));
+        TestScene.Obj("FleadWithAnimator", typeof(Animator)).transform.SetParent(flead.transform);
+    }
+
     static void BuildCutscene(string scene)
     {
         if (scene == "Cutscene")
         {
-            TestScene.Managers();
-            GameObject sounds3D = new GameObject("SoundManagers3D");
-            Object.DontDestroyOnLoad(sounds3D);
-            SoundManager.Instance.transform.SetParent(sounds3D.transform);
-            TestScene.Obj("UI_Canvas", typeof(Animator)).GetComponent<Animator>().SetBool("FadeBlack", true);
-            TestScene.Obj("DialogCanvas", typeof(Animator));
-            TestScene.Add<Text>("DialogText").text = "left over";
-            GameObject hints = TestScene.Obj("CutSceneHints", typeof(Animator));
-            foreach (string icon in new[] { "FirstIcon", "SecondIcon", "ThirdIcon" })
-            {
-                TestScene.Add<Image>(icon).transform.SetParent(hints.transform);
-                foreach (string arrow in new[] { "Up", "Right", "Down", "Left" })
-                {
-                    TestScene.Add<Image>(icon + "Arrow" + arrow);
-                }
-            }
-            new GameObject("HeroEmptyGameObject");
-            new GameObject("Spotlight");
+            CutsceneParts();
             new GameObject("LadderStack");
-            new GameObject("Main Camera");
             TestScene.Obj("FallingSound", typeof(AudioSource));
-            GameObject flead = TestScene.Obj("Flead", typeof(TeleFlyingHeadIdleAnimator));
-            TestScene.Obj("FleadWithAnimator", typeof(Animator)).transform.SetParent(flead.transform);
             GameObject particles = new GameObject("Particles");
             TestScene.Add<DropTheParticles>("ParticlesToDrop").transform.SetParent(particles.transform);
 
             TeleCutSceneScript cutscene = TestScene.Obj("Dropping Things", typeof(Animator)).AddComponent<TeleCutSceneScript>();
-            cutscene.flead = flead.transform;
+            cutscene.flead = GameObject.Find("Flead").transform;
             cutscene.lineCount = 2;
             cutscene.lines = new[] { "Hello there", "Go" };
             cutscene.levelOfEmotion = new[] { 0, 2 };
             cutscene.gestures = new[] { "Up", "Down", "Left", "Right", "Right", "Up" };
-            cutscene.Up = new Sprite();
-            cutscene.Down = new Sprite();
-            cutscene.Left = new Sprite();
-            cutscene.Right = new Sprite();
+            cutscene.Up = cutscene.Down = cutscene.Left = cutscene.Right = new Sprite();
             typeof(TeleCutSceneScript).GetField("nextScene", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(cutscene, "Angry Greg's Room");
+        }
+        else if (scene == "DumpsterCutScene")
+        {
+            CutsceneParts();
+            TestScene.Obj("IgorCutScene", typeof(Animator));
+            SewersCutSceneScript cutscene = TestScene.Add<SewersCutSceneScript>("SewersCutScene");
+            cutscene.flead = GameObject.Find("Flead").transform;
+            cutscene.lines = new[] { "Down here" };
+            cutscene.levelOfEmotion = new[] { 1 };
+            cutscene.gestures = new[] { "Left", "Left", "Down" };
+            cutscene.Up = cutscene.Down = cutscene.Left = cutscene.Right = new Sprite();
+            typeof(SewersCutSceneScript).GetField("nextScene", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(cutscene, "Sewers");
         }
         else if (scene == "Angry Greg's Room")
         {
@@ -121,6 +136,34 @@ public class Job41CutsceneTests
         Assert.True(TestScene.RunUntil(() => GameObject.Find("Text").GetComponent<Animator>().GetBool("TextOff"), 2f));
         Assert.Equal("Room", intro.text);
         Assert.False(GameManager.Instance.NeedToTypeText);
+        Assert.Null(Host.LastException);
+    }
+
+    [Fact]
+    public void TheSewersCutsceneHeadIdlesOnArrivalTalksAndLoadsTheSewers()
+    {
+        TestScene.Reset("MainMenu", BuildCutscene);
+        Host.Scenes.Insert(2, "DumpsterCutScene");
+        SceneManager.LoadScene("DumpsterCutScene");
+        Host.Frame();
+        Host.Frame();
+        Assert.True(GameObject.Find("IgorCutScene").GetComponent<Animator>().GetBool("dontMove"));
+
+        // The head arrives and plays its idle clips before it talks.
+        Host.Run(4f);
+        Animator head = GameObject.Find("FleadWithAnimator").GetComponent<Animator>();
+        Assert.Equal(new[] { "FlyingHead_Idle04", "FlyingHead_Idle" }, head.Triggers);
+        Assert.Null(Host.LastException);
+
+        Host.Run(2f);
+        Assert.Equal("Down here", GameObject.Find("DialogText").GetComponent<Text>().text);
+        Assert.Equal("FlyingHead_Speak02", head.Triggers[2]);
+        foreach (string arrow in new[] { "Left", "Left", "Down" })
+        {
+            TestScene.Tap(arrow);
+        }
+        Assert.True(TestScene.RunUntil(() => SceneManager.GetActiveScene().name == "Sewers", 4f));
+        Assert.True(GameManager.Instance.NeedToTypeText);
         Assert.Null(Host.LastException);
     }
 
