@@ -9,7 +9,6 @@ public class Job07SoundEffectTests
         if (scene == "Master Level 9")
         {
             TestScene.Managers();
-            SoundManager.Instance.Source = SoundManager.Instance.GetComponent<AudioSource>();
             SoundManager.Instance.OpenTreasureChest = new AudioClip();
             ExitSoundManager.Instance.DisableLazerBarrier = new AudioClip();
             GameObject gate = TestScene.Obj("LaboratoryGateEmpty", typeof(Animator));

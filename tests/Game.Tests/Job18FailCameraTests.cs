@@ -37,7 +37,6 @@ public class Job18FailCameraTests
         builds = 0;
         TestScene.Reset("Master Level 8", Build);
         SoundManager.Instance.RatEat = new AudioClip();
-        SoundManager.Instance.Source = SoundManager.Instance.GetComponent<AudioSource>();
         AudioSource music = MusicManager.Instance.GetComponent<AudioSource>();
         Assert.Null(Camera.main.GetComponent<CameraFailMovementRat>());
 

@@ -51,7 +51,6 @@ public class Job20TrapTests
     {
         builds = 0;
         TestScene.Reset("Master Level 4", Build);
-        SoundManager.Instance.Source = SoundManager.Instance.GetComponent<AudioSource>();
         SoundManager.Instance.TrapTrigger = new AudioClip();
         GameObject trap = TestScene.Obj("BearTrap", typeof(BoxCollider));
         trap.tag = "BearTrap";

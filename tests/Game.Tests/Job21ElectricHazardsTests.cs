@@ -12,7 +12,6 @@ public class Job21ElectricHazardsTests
     {
         loads++;
         TestScene.Managers();
-        SoundManager.Instance.Source = SoundManager.Instance.GetComponent<AudioSource>();
         TestScene.Add<Image>("CloseHint");
         TestScene.Add<Animator>("UI_Canvas");
         TestScene.Add<Animator>("BlackBox");

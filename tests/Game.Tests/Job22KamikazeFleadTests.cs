@@ -12,7 +12,6 @@ public class Job22KamikazeFleadTests
     {
         loads++;
         TestScene.Managers();
-        SoundManager.Instance.Source = SoundManager.Instance.GetComponent<AudioSource>();
         SoundManager.Instance.RafunzelHeadClink = new AudioClip();
         SoundManager2D.Instance.YOUMUSTNOTESCAPE = new AudioClip();
         EXPLOSIONSoundManager.Instance.EXPLOSION = new AudioClip();

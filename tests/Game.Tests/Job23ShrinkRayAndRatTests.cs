@@ -8,7 +8,6 @@ public class Job23ShrinkRayAndRatTests
     static void Lab(string scene)
     {
         TestScene.Managers();
-        SoundManager.Instance.Source = SoundManager.Instance.GetComponent<AudioSource>();
         TestScene.Add<Image>("CloseHint");
         TestScene.Add<Animator>("UI_Canvas");
         TestScene.Add<Animator>("BlackBox");

@@ -19,7 +19,6 @@ public class Job28KeyMachineLiftTests
     static void BuildOldSection(string scene)
     {
         TestScene.Managers();
-        SoundManager.Instance.Source = SoundManager.Instance.GetComponent<AudioSource>();
         SoundManager.Instance.GateOpen = SoundManager.Instance.KeyMachinePutKey = new AudioClip();
         TestScene.Add<TNTMachineManager>("TNTMachineManager");
         TestScene.Add<ElevatorManager>("ElevatorManager");

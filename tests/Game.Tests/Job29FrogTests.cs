@@ -13,7 +13,6 @@ public class Job29FrogTests
     static void BuildFrogLevel(string scene)
     {
         TestScene.Managers();
-        SoundManager.Instance.Source = SoundManager.Instance.GetComponent<AudioSource>();
         SoundManager.Instance.FrogVoice = new AudioClip();
         SoundManager.Instance.FrogVoice2 = new AudioClip();
         TestScene.Obj("Hero");

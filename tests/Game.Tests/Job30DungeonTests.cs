@@ -14,7 +14,6 @@ public class Job30DungeonTests
     static void Managers()
     {
         TestScene.Managers();
-        SoundManager.Instance.Source = SoundManager.Instance.GetComponent<AudioSource>();
     }
 
     static GameObject Level(System.Type listener)

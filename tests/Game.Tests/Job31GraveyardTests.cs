@@ -29,7 +29,6 @@ public class Job31GraveyardTests
     static void BuildGraveyard(string scene)
     {
         TestScene.Managers();
-        SoundManager.Instance.Source = SoundManager.Instance.GetComponent<AudioSource>();
         GameObject layer = new GameObject("Layer1");
         GameObject hero = Obj("Hero", typeof(HeroAnimationController), typeof(HeroMeshRotator), typeof(Spinner));
         hero.transform.SetParent(layer.transform);

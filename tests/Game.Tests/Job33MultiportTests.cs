@@ -18,7 +18,6 @@ public class Job33MultiportTests
     static void BuildLevel9(string scene)
     {
         TestScene.Managers();
-        SoundManager.Instance.Source = SoundManager.Instance.GetComponent<AudioSource>();
         GameObject layer = new GameObject("Layer1");
         foreach (string n in new[] { "Layer24", "Layer34", "Layer36" })
         {

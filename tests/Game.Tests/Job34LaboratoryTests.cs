@@ -30,7 +30,6 @@ public class Job34LaboratoryTests
     static void Laboratory(float heroZ)
     {
         TestScene.Managers();
-        SoundManager.Instance.Source = SoundManager.Instance.GetComponent<AudioSource>();
         GameObject layer = new GameObject("Layer1");
         GameObject hero = Obj("Hero", typeof(Spinner));
         hero.transform.SetParent(layer.transform);
