@@ -9,7 +9,8 @@ namespace UnityEngine
     /// <summary>
     /// A prefab loads as a fresh inactive template with the components that Resources/NAME.txt
     /// (beside the build output) lists, one class name a line ("Child/Class" for a named child,
-    /// "Child/" for a bare one); other assets as blank placeholders.
+    /// "Child/" for a bare one; "Class.field = Part" fills an Inspector slot); other assets as blank
+    /// placeholders.
     /// </summary>
     public static class Resources
     {
@@ -42,6 +43,13 @@ namespace UnityEngine
                 foreach (string line in File.ReadAllLines(file))
                 {
                     string className = line.Trim();
+                    string part = null;
+                    int equals = className.IndexOf('=');
+                    if (equals >= 0)
+                    {
+                        part = className.Substring(equals + 1).Trim();
+                        className = className.Substring(0, equals).Trim();
+                    }
                     GameObject owner = template;
                     int slash = className.IndexOf('/');
                     if (slash >= 0)
@@ -63,6 +71,11 @@ namespace UnityEngine
                     {
                         continue;
                     }
+                    if (part != null)
+                    {
+                        Wire(template, owner, className, part);
+                        continue;
+                    }
                     Type type = ComponentType(className);
                     if (type == null)
                     {
@@ -73,6 +86,30 @@ namespace UnityEngine
                 }
             }
             return template;
+        }
+
+        /// <summary>
+        /// "Class.field = Part": the field of owner's Class gets the part ("." the prefab itself, else
+        /// its named child), or that part's component of the field's type; an art slot gets a blank
+        /// placeholder named Part.
+        /// </summary>
+        static void Wire(GameObject template, GameObject owner, string slot, string part)
+        {
+            int dot = slot.LastIndexOf('.');
+            Component component = owner.GetComponent(ComponentType(slot.Substring(0, dot)));
+            FieldInfo field = component.GetType().GetField(slot.Substring(dot + 1));
+            Type type = field.FieldType;
+            object value;
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject target = part == "." ? template : template.transform.Find(part).gameObject;
+                value = type == typeof(GameObject) ? target : (object)target.GetComponent(type);
+            }
+            else
+            {
+                value = Load(part, type);
+            }
+            field.SetValue(component, value);
         }
 
         static Type ComponentType(string className)

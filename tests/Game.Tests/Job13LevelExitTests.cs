@@ -28,8 +28,6 @@ public class Job13LevelExitTests
         Transform layer1 = new GameObject("Layer1").transform;
         TestScene.Add<Animator>("UI_Canvas");
         TestScene.Add<Image>("CloseHint");
-        // The arrow mark prefab's mesh, which the mark looks up by name when it is placed.
-        new GameObject("ArrowMarkMesh");
 
         Transform hero = Put("Hero", layer1, Vector3.zero, typeof(BoxCollider), typeof(AudioSource), typeof(ParticleEmitter),
             typeof(HeroMeshRotator), typeof(HeroAnimationController), typeof(HeroFog), typeof(Spinner));
@@ -88,11 +86,6 @@ public class Job13LevelExitTests
         TestScene.Tap("Down");
         ArrowMarkManager mark = Object.FindObjectOfType<ArrowMarkManager>();
         Assert.Equal("HatchBottom", mark.status);
-        // The mark's trigger collider, as on the prefab, meets the walking hero's.
-        if (mark.GetComponent<Collider>() == null)
-        {
-            mark.gameObject.AddComponent<BoxCollider>();
-        }
         Assert.True(TestScene.RunUntil(() => Camera.main.GetComponent<CameraLevelEnd>().enabled, 2f));
         Assert.NotNull(GameObject.Find("Hero").GetComponent<HeroHatchJump>());
 

@@ -9,7 +9,7 @@ public class Job17GuardTests
 {
     static int builds;
 
-    /// <summary>The hero on Layer1, 5 ahead of a guard at the origin; the camera rig; the fail-camera UI; the prefabs' child meshes.</summary>
+    /// <summary>The hero on Layer1, 5 ahead of a guard at the origin; the camera rig; the fail-camera UI.</summary>
     static void Build(string scene)
     {
         builds++;
@@ -43,10 +43,6 @@ public class Job17GuardTests
         target.transform.SetParent(hero.transform, false);
         target.transform.localPosition = new Vector3(0, 1, 0);
         target.GetComponent<BoxCollider>().enabled = false;
-        TestScene.Obj("DartMesh");
-        TestScene.Obj("Dart2Mesh");
-        TestScene.Obj("Dart3Mesh");
-        TestScene.Obj("ArrowMarkMesh");
     }
 
     static T Guard<T>(string tag) where T : MonoBehaviour

@@ -19,8 +19,6 @@ public class Job21ElectricHazardsTests
         TestScene.Obj("Hero", typeof(BoxCollider)).transform.position = heroAt;
         GameObject cam = TestScene.Obj("Main Camera", typeof(Camera));
         cam.tag = "MainCamera";
-        // The shocked model's mesh: a child of the "ShockedIgor" prefab, which the prefab file can't hold.
-        new GameObject("ShockedIgorMesh").transform.SetParent(ShockedIgorManager.Instance.transform);
         return cam;
     }
 
@@ -58,6 +56,7 @@ public class Job21ElectricHazardsTests
         Assert.Null(GameObject.Find("ElectricBall2").GetComponent<ElectricBall>());
         Assert.Equal(12, shocked.GetChild(0).gameObject.layer);
         Assert.True(GameObject.Find("BlackBox").GetComponent<Animator>().GetBool("CameraBoxOn"));
+        Assert.True(MusicManager.Instance.Source.pitch < 1f);
         Assert.True(TestScene.RunUntil(() => loads == 2, 3f));
         Assert.Null(Host.LastException);
     }

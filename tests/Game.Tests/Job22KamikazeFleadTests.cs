@@ -54,17 +54,15 @@ public class Job22KamikazeFleadTests
         GameObject flead = GameObject.Find("KamikazeFlead(Clone)");
         Assert.Equal(270f, flead.transform.eulerAngles.y, 3);
         Assert.True(flead.GetComponent<Animator>().GetBool("FlyingHead_Speak03"));
+        // The flap animation's event.
+        flead.GetComponent<KamikazeAudio>().PlayRandomAudio();
+        Assert.NotNull(flead.GetComponent<KamikazeAudio>().Source.LastOneShot);
         Assert.Equal(0f, GameObject.Find("KamikazeFleadStart(Clone)").GetComponent<ParticleSystem>().emissionRate);
         Host.Frame();
         Assert.Same(SoundManager2D.Instance.YOUMUSTNOTESCAPE, SoundManager2D.Instance.Source.LastOneShot);
         Assert.Equal(0f, GameObject.Find("KamikazeFleadStart2(Clone)").GetComponent<ParticleSystem>().emissionRate);
 
         Assert.True(TestScene.RunUntil(() => GameObject.Find("EXPLOSIONFLEAD(Clone)") != null, 2f));
-        // The explosion's four parts: children of the "EXPLOSIONFLEAD" prefab, which the prefab file can't hold.
-        for (int i = 0; i < 4; i++)
-        {
-            new GameObject("Part").transform.SetParent(GameObject.Find("EXPLOSIONFLEAD(Clone)").transform);
-        }
         Host.Frame();
         Assert.Equal(1, GameManager.Instance.FAILCount);
         Assert.Null(GameObject.Find("Hero"));

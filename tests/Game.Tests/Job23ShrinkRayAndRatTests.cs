@@ -36,14 +36,11 @@ public class Job23ShrinkRayAndRatTests
         shooter.ShootDirection = 4;
     }
 
-    /// <summary>The fire animation's event fires the ray; its Inspector sound slots, which the prefab file can't hold, are filled.</summary>
+    /// <summary>The fire animation's event fires the ray.</summary>
     static ShrinkRayManager Shoot()
     {
         GameObject.Find("ShrinkingMachine").GetComponent<ShrinkingMachine>().Shoot();
-        ShrinkRayManager ray = GameObject.Find("ShrinkRay(Clone)").GetComponent<ShrinkRayManager>();
-        ray.Source = ray.GetComponent<AudioSource>();
-        ray.HitAudio = new AudioClip();
-        return ray;
+        return GameObject.Find("ShrinkRay(Clone)").GetComponent<ShrinkRayManager>();
     }
 
     [Fact]

@@ -101,6 +101,8 @@ public class Job26TNTMachineTests
         Assert.Null(GameObject.Find("Halo (1)"));
 
         Assert.True(TestScene.RunUntil(() => GameObject.Find("TNTFlare") == null, 3f));
+        GameObject blast = GameObject.Find("EXPLOSION(Clone)");
+        float blastAt = Time.time;
         Assert.Null(GameObject.Find("Cable6"));
         Assert.Null(GameObject.Find("FuseCable"));
         Assert.NotNull(GameObject.Find("EXPLOSIONSoundManager").GetComponent<AudioSource>().LastOneShot);
@@ -108,6 +110,9 @@ public class Job26TNTMachineTests
         Assert.True(TestScene.RunUntil(() => wall == null, 2.5f));
         Assert.False(closeUp.enabled);
         Assert.True(Camera.main.GetComponent<CameraInputListener>().enabled);
+        Assert.False(GameObject.Find("PointLight").GetComponent<Light>().enabled);
+        Assert.True(TestScene.RunUntil(() => blast == null, 4f));
+        Assert.InRange(Time.time - blastAt, 5.45f, 5.55f);
 
         // Choosing the floor tile behind the wall records the puzzle as solved.
         TestScene.Tap("Left");
