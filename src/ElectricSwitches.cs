@@ -72,7 +72,8 @@ public class ElectricSwitches : MonoBehaviour
     }
 
     /// <summary>
-    /// Switches off every light in the level except the hero's own, and silences the box's hum.
+    /// Switches off every light in the level except the hero's own, silences the box's hum and
+    /// disarms the electric stairway.
     /// </summary>
     public void LightsOut()
     {
@@ -85,5 +86,6 @@ public class ElectricSwitches : MonoBehaviour
         }
 
         GameObject.Find("ModernSectionElectricBox").GetComponent<AudioSource>().Stop();
+        Destroy(FindObjectOfType<ElectricStairway>());
     }
 }

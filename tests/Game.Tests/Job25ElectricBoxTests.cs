@@ -22,8 +22,14 @@ public class Job25ElectricBoxTests
         sounds.ElectroSwitch = sounds.ElectroSwitch2 = sounds.ElectroSwitch3 = new AudioClip();
         TestScene.Add<ElectricSwitches>("ElectricSwitches");
         Transform layer = new GameObject("Layer1").transform;
-        GameObject hero = Child("Hero", layer);
-        Child("HeroMesh", hero.transform, typeof(SkinnedMeshRenderer));
+        GameObject hero = Child("Hero", layer, typeof(BoxCollider), typeof(AudioSource), typeof(ParticleEmitter),
+            typeof(HeroMeshRotator), typeof(HeroAnimationController), typeof(HeroFog), typeof(Spinner));
+        HeroAnimationController clips = hero.GetComponent<HeroAnimationController>();
+        clips.Idle = clips.Idle2 = clips.Idle3 = clips.Idle4 = clips.Walk = clips.Bed = new AnimationClip();
+        hero.GetComponent<HeroFog>().Source = hero.GetComponent<AudioSource>();
+        hero.GetComponent<BoxCollider>().center = new Vector3(0, 1, 0);
+        hero.GetComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+        Child("HeroMesh", hero.transform, typeof(SkinnedMeshRenderer), typeof(Animation));
         Child("Helmet", hero.transform);
         Child("Visor", GameObject.Find("Helmet").transform, typeof(MeshRenderer));
         Child("HeroLight", hero.transform, typeof(Light));
@@ -44,7 +50,11 @@ public class Job25ElectricBoxTests
             TestScene.Obj(name, typeof(ParticleSystem));
         }
         TestScene.Obj("SelectedHalo");
-        TestScene.Obj("ElectricStairway", typeof(ElectricStairway));
+        // The live stairway on the floor tile left of the hero.
+        GameObject tile = Child("FloorCollider2x2", layer, typeof(BoxCollider));
+        tile.layer = 14;
+        tile.transform.position = new Vector3(-1, 0, 0);
+        TestScene.Obj("ElectricStairway", typeof(BoxCollider), typeof(ElectricStairway)).transform.position = new Vector3(-1, 0, 0);
         TestScene.Obj("UseIconn", typeof(Animator), typeof(SpriteRenderer));
         GameObject camera = Child("Main Camera", layer, typeof(Camera), typeof(CameraInputListener));
         camera.tag = "MainCamera";
@@ -88,6 +98,13 @@ public class Job25ElectricBoxTests
         Assert.False(lamp.enabled);
         Assert.False(GameObject.Find("ModernSectionElectricBox").GetComponent<AudioSource>().isPlaying);
         Assert.True(GameObject.Find("HeroLight").GetComponent<Light>().enabled);
+
+        // With the power cut the stairway no longer shocks.
+        TestScene.Tap("Left");
+        Host.Run(1f);
+        Assert.True(GameObject.Find("Hero").transform.position.x < -0.5f);
+        Assert.Null(Camera.main.GetComponent<CameraFailMovementElectricWall>());
+        Assert.Equal(0, GameManager.Instance.FAILCount);
         Assert.Null(Host.LastException);
     }
 
