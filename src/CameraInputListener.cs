@@ -794,9 +794,10 @@ public class CameraInputListener : CameraDisableEnable //atm im only listening r
                         //is it next level source?
                         if (hit.transform.gameObject.GetComponent<NextLevel>() != null)
                         {
-                            // LoadNextLevel destroys the arrow mark manager, yet the arrow
-                            // placement further down still runs for this same tile.
+                            // LoadNextLevel destroys the arrow mark manager, so the search
+                            // ends here and places no arrow mark on this tile.
                             LoadNextLevel();
+                            return;
                         }
 
                         if (hit.transform.gameObject.GetComponent<NewLayerCoordinates>() != null) //do you wanna new coordinates x z dude?
@@ -989,6 +990,7 @@ public class CameraInputListener : CameraDisableEnable //atm im only listening r
                         if (hit.transform.gameObject.GetComponent<NextLevel>() != null) //is it next level?
                         {
                             LoadNextLevel();
+                            return;
                         }
 
 

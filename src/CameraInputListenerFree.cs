@@ -504,10 +504,10 @@ public class CameraInputListenerFree : MonoBehaviour {
 														// LoadNextLevel reads from hit, so it must run
 														// before the next raycast overwrites it. It also
 														// destroys HeroMovement and the arrow mark manager,
-														// yet the arrow mark is still placed further down
-														// this same pass.
+														// so the search ends there, placing no arrow mark.
 														if (hit.transform.gameObject.GetComponent<NextLevel>() != null){
 																LoadNextLevel();
+																return;
 														} 
 
 

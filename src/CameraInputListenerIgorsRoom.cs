@@ -288,6 +288,7 @@ public class CameraInputListenerIgorsRoom : MonoBehaviour {
 					if (hit.transform.gameObject.GetComponent<NextLevel> () != null) {
 
 						LoadNextLevel ();
+						return;
 					}
 
 

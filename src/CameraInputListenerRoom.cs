@@ -342,6 +342,7 @@ public class CameraInputListenerRoom : MonoBehaviour {
 								// still holds this tile.
 								if (hit.transform.gameObject.GetComponent<NextLevel> () != null) {
 									LoadNextLevel ();
+									return;
 								}
 
 

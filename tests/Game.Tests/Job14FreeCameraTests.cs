@@ -122,6 +122,7 @@ public class Job14FreeCameraTests
         Assert.True(GameManager.Instance.ComingFromSewers);
         Assert.True(GameManager.Instance.COWARD);
         Assert.True(TestScene.RunUntil(() => SceneManager.GetActiveScene().name == "Igor's Room", 3f));
+        Assert.Null(Host.LastException);
     }
 
     [Fact]

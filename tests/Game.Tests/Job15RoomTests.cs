@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>Job 15: rooms: tile movement, the office drawer, medication tiles, music zones, the gallery doors.</summary>
@@ -58,6 +59,11 @@ public class Job15RoomTests
         {
             Solid("FloorCollider2x2", new Vector3(13f, -0.05f, z), new Vector3(1f, 0.1f, 1f));
         }
+        GameObject exit = Solid("FloorCollider2x2", new Vector3(13f, -0.05f, -21f), new Vector3(1f, 0.1f, 1f));
+        exit.AddComponent<NextLevel>().LevelName = "Master Level 2";
+        exit.AddComponent<BridgeMovementDirection>().MovingDirection = 2;
+        exit.AddComponent<Checkpoint>();
+        exit.AddComponent<NewLayerCoordinates>();
         Solid("DroorNro01", new Vector3(14f, 0.5f, -18f), new Vector3(0.6f, 1f, 0.6f));
         foreach (BoxCollider tile in Object.FindObjectsOfType<BoxCollider>())
         {
@@ -111,6 +117,10 @@ public class Job15RoomTests
         Assert.Equal("Office", MusicManager.Instance.Source.clip.name);
         Host.Run(3f);
         Assert.True(Vector3.Distance(Camera.main.transform.localPosition, new Vector3(10f, 12f, -26f)) < 0.1f);
+
+        // One more tap from there steps onto the gallery's exit, and its level loads.
+        TestScene.Tap("Down");
+        Assert.True(TestScene.RunUntil(() => SceneManager.GetActiveScene().name == "Master Level 2", 3f));
         Assert.Null(Host.LastException);
     }
 

@@ -169,12 +169,17 @@ public class Job16IgorsRoomTests
         TestScene.Tap("Right");
         Host.Run(0.6f);
 
-        // From (3, 0, -2) Up walks to the exit tile at (3, 0, 1) whose level is Master Level 1.
-        Host.Press("Up");
+        // From (3, 0, -2) Up walks to (3, 0, 0); one more tap steps onto the exit tile at (3, 0, 1) whose level is Master Level 1.
+        for (int z = -1; z <= 0; z++)
+        {
+            TestScene.Tap("Up");
+            Assert.True(TestScene.RunUntil(() => GameObject.Find("Hero").GetComponent<HeroMovement>() == null, 2f));
+        }
+        TestScene.Tap("Up");
         Assert.True(TestScene.RunUntil(() => SceneManager.GetActiveScene().name != "Igor's Room", 5f));
         Assert.Equal("Sewers", SceneManager.GetActiveScene().name);
-        Host.Release("Up");
         Host.Frame();
         Assert.Equal(new Vector3(0f, 0f, -6.5f), HeroAt());
+        Assert.Null(Host.LastException);
     }
 }
