@@ -54,6 +54,10 @@ public class Job13LevelExitTests
         Transform hatch = Put("HatchBottom", layer1, new Vector3(0, 0, -2), typeof(BoxCollider), typeof(NextLevel));
         hatch.gameObject.layer = 14;
         hatch.GetComponent<NextLevel>().LevelName = "Master Level 2";
+        // A door tile to the hero's left, leading to Master Level 7.
+        Transform door = Put("FloorCollider2x2", Put("Door", layer1, Vector3.zero), new Vector3(-1, 0, 0), typeof(BoxCollider), typeof(NextLevel));
+        door.gameObject.layer = 14;
+        door.GetComponent<NextLevel>().LevelName = "Master Level 7";
 
         Transform cam = Put("Main Camera", layer1, Vector3.zero, typeof(Camera), typeof(CameraInputListener),
             typeof(CameraShowOpeningHatch), typeof(CameraLevelEnd));
@@ -94,6 +98,17 @@ public class Job13LevelExitTests
         GameManager.Instance.Level1Complete = false;
         SaveAndLoad.LoadGame();
         Assert.True(GameManager.Instance.Level1Complete);
+        Assert.Null(Host.LastException);
+    }
+
+    [Fact]
+    public void OneTapOntoADoorTileFromAStandstillLoadsItsLevel()
+    {
+        TestScene.Reset("Master Level 1", BuildLevel);
+        TestScene.RunUntil(() => GameObject.Find("PlayLevelStart") == null);
+        TestScene.Tap("Left");
+        Assert.NotNull(GameObject.Find("Hero").GetComponent<HeroDoorMovement>());
+        Assert.True(TestScene.RunUntil(() => SceneManager.GetActiveScene().name == "Master Level 7", 6f));
         Assert.Null(Host.LastException);
     }
 }
