@@ -37,6 +37,8 @@ public static class Program
         Host.Release("Start");
         Host.Run(0.5f);
         Console.WriteLine("scene: " + SceneManager.GetActiveScene().name + ", levels complete: " + (GameManager.Instance.Level1Complete ? 1 : 0));
+        AudioClip track = MusicManager.Instance.GetComponent<AudioSource>().clip;
+        Console.WriteLine("music playing: " + (track == null ? "none" : track.name));
         Console.WriteLine("decorations kept (DREAM_CHASER " + GameManager.Instance.DREAM_CHASER + "): " + (GameObject.Find("Phoenix_ani") != null));
     }
 
@@ -69,6 +71,7 @@ public static class Program
             loader.AddComponent<MenuSceneLoader>();
             loader.AddComponent<ESCToQuit>();
             new GameObject("MainMenuManager").AddComponent<MainMenuManager>();
+            new GameObject("PlayLevelStart").AddComponent<PlayLevelStart>().LevelMusic = "MenuMusic";
         }
     }
 }
