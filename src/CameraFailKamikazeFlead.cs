@@ -84,7 +84,7 @@ public class CameraFailKamikazeFlead : CameraDisableEnable {
 				item.transform.GetChild(2).gameObject.layer = 12;
 				item.transform.GetChild(3).gameObject.layer = 12;
 				item.layer = 12;
-			}else{
+			}else if(item.transform.parent == null || item.transform.parent.name != "EXPLOSIONFLEAD(Clone)" || item.transform.GetSiblingIndex() >= 4){
 				item.layer = 0;
 			}
 		}

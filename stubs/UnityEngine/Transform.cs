@@ -126,6 +126,11 @@ namespace UnityEngine
             return children[index];
         }
 
+        public int GetSiblingIndex()
+        {
+            return parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
+        }
+
         /// <summary>A direct child by name, inactive ones too; "a/b" goes down a path.</summary>
         public Transform Find(string name)
         {

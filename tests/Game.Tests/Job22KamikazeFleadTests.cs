@@ -65,6 +65,8 @@ public class Job22KamikazeFleadTests
         Assert.True(TestScene.RunUntil(() => GameObject.Find("EXPLOSIONFLEAD(Clone)") != null, 2f));
         Host.Frame();
         Assert.Equal(1, GameManager.Instance.FAILCount);
+        // The explosion and its four parts stay lit while the rest goes dark.
+        Assert.All(GameObject.Find("EXPLOSIONFLEAD(Clone)").GetComponentsInChildren<Transform>(), part => Assert.Equal(12, part.gameObject.layer));
         Assert.Null(GameObject.Find("Hero"));
         Assert.Null(GameObject.Find("KamikazeFlead(Clone)"));
         Assert.Equal(new Vector3(0f, 0f, 2.5f), GameObject.Find("ExplosedIgor(Clone)").transform.position);
