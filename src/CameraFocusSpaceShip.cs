@@ -27,8 +27,8 @@ public class CameraFocusSpaceShip : CameraDisableEnable
 		transform.rotation = Quaternion.Slerp (transform.rotation, Quaternion.Euler (45, 0, 0), Time.deltaTime);
 		
 		// gotItDisabled blocks Skip while the pause menu is open and for 0.1s after
-		// CallEnableGotIt.
-		if (Input.GetButtonDown ("Skip") && !gotItDisabled)
+		// CallEnableGotIt; canRNR blocks it until the hint shows.
+		if (Input.GetButtonDown ("Skip") && !gotItDisabled && canRNR)
 		{
 			ROCKNROLL();
 		}
