@@ -47,6 +47,7 @@ public class CollapseStairwaySlowMo : CameraDisableEnable
         {
             // Skipping reuses CollapseStairway2.End, so both paths reset the checkpoint and load
             // the same scene.
+            Time.timeScale = 1f;
             GameObject.Find("CollapseStairway2").GetComponent<CollapseStairway2>().End();
         }
     }

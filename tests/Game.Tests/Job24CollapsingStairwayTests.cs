@@ -95,6 +95,7 @@ public class Job24CollapsingStairwayTests
         ClimbTo(4f);
         TestScene.Tap("Skip");
         Assert.Equal("DumpsterCutScene", SceneManager.GetActiveScene().name);
+        Assert.Equal(1f, Time.timeScale);
         Assert.Null(Host.LastException);
     }
 
