@@ -127,7 +127,7 @@ public class FrogController : MonoBehaviour
         }
 
         // A square box of 1.5 units on x and z around the hero; hasMoved keeps it from jumping
-        // again mid-flight.
+        // again mid-flight, and the count stops it once it has reached its end.
         if (transform.position.x - heroTransform.position.x < 1.5f)
         {
             if (transform.position.x - heroTransform.position.x > -1.5f)
@@ -136,7 +136,7 @@ public class FrogController : MonoBehaviour
                 {
                     if (transform.position.z - heroTransform.position.z > -1.5f)
                     {
-                        if (hasMoved)
+                        if (hasMoved && jumpedManyTimes < 5)
                         {
                             Jump();
                         }

@@ -65,6 +65,11 @@ public class Job29FrogTests
         Assert.True(TestScene.RunUntil(() => Landed(End), 3f));
         Host.Run(2f);
         Assert.True(Landed(End));
+
+        // At its end the frog no longer hops away from the hero.
+        hero.position = new Vector3(15, 0, 14);
+        Host.Frame();
+        Assert.False(frog.IsMoving);
         Assert.Null(Host.LastException);
     }
 }
