@@ -44,7 +44,7 @@ public class HeroJumpSwitch : MonoBehaviour {
 		
 		// Only 0, 90, 180 and 270 set fixedDestination. Any other angle leaves it at its previous
 		// value, which is zero on a fresh component.
-		destinationRot = (int)destination.rotation.eulerAngles.y;
+		destinationRot = Mathf.RoundToInt(destination.rotation.eulerAngles.y) % 360;
 		
 		// The hero stands two units in front of the switch, on the side it faces.
 		if(destinationRot == 0){

@@ -533,4 +533,13 @@ namespace UnityEngine
             this.height = height;
         }
     }
+
+    public struct Mathf
+    {
+        /// <summary>Rounds half to even, as Unity does.</summary>
+        public static int RoundToInt(float f)
+        {
+            return (int)Math.Round(f);
+        }
+    }
 }
