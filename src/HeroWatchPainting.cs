@@ -17,9 +17,9 @@ public class HeroWatchPainting : MonoBehaviour {
 
 		layerYPos = Camera.main.transform.parent.position.y;
 		destination = PaintingWallParameter.transform;
-		// The cast truncates and only exact right angles set a spot; any other value leaves
+		// The angle is rounded to a whole degree and only right angles set a spot; any other value leaves
 		// fixedDestination zero.
-		destinationRot = (int)destination.rotation.eulerAngles.y;
+		destinationRot = Mathf.RoundToInt(destination.rotation.eulerAngles.y) % 360;
 		
 		// The hero stands one unit in front of the painting, on the side its rotation faces.
 		if(destinationRot == 0) {
