@@ -105,6 +105,7 @@ public class MoveWall : MonoBehaviour
         this.nextDestination = this.StartDestination;
         // The animation plays backwards on the return trip, keeping it in step with the direction.
         animationAnimation["Move"].speed = -1f;
+        animationAnimation["Move"].time = animationAnimation["Move"].length;
         IsMovingForward = true;
 
       }

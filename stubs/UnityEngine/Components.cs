@@ -221,6 +221,10 @@ namespace UnityEngine
     public class AnimationState
     {
         public float speed { get; set; } = 1f;
+        public float time { get; set; }
+
+        /// <summary>Placeholder clips last no time.</summary>
+        public float length { get { return 0f; } }
     }
 
     public class AnimationClip : Object
