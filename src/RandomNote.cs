@@ -65,9 +65,9 @@ public class RandomNote : MonoBehaviour {
 			tmp.transform.FindChild("DialogText").gameObject.layer=0;
 		}
 		
-		// 100 itself falls to the else branch and is treated as a note. 103 is skipped because it
+		// 100 and above move their item to the showcase layer. 103 is skipped because it
 		// leaves its item on its own layer.
-		if(NoteNumber>100) {
+		if(NoteNumber>99) {
 
 			if(NoteNumber!=103){
 			GameObject tmp = this.gameObject.transform.FindChild("ItemObject").transform.FindChild("Item").gameObject;
