@@ -211,7 +211,8 @@ public static class SaveAndLoad
 
     static void LoadTheseSettings(SaveSettings sSave)
     {
-        GameManager.Instance.ResolutionValue = sSave.RV;
+        // A saved index past the end of this machine's resolution list takes its last entry.
+        GameManager.Instance.ResolutionValue = Mathf.Min(sSave.RV, Screen.resolutions.Length - 1);
         GameManager.Instance.TextureQualityValue = sSave.TQ;
         GameManager.Instance.ShadowQualityValue = sSave.SR;
 

@@ -541,5 +541,10 @@ namespace UnityEngine
         {
             return (int)Math.Round(f);
         }
+
+        public static int Min(int a, int b)
+        {
+            return Math.Min(a, b);
+        }
     }
 }

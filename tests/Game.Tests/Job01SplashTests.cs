@@ -53,5 +53,14 @@ public class Job01SplashTests
         Assert.Equal(ShadowResolution.VeryHigh, QualitySettings.shadowResolution);
         Assert.Equal(30f, QualitySettings.shadowDistance);
         Assert.Equal(Screen.resolutions[0].width, Screen.width);
+
+        // Settings saved on a display that listed more resolutions than this one.
+        GameManager.Instance.ResolutionValue = Screen.resolutions.Length;
+        SaveAndLoad.SaveSettingsToFile();
+        SceneManager.LoadScene("Calrivel");
+        Host.Frame();
+        Host.Frame();
+        Assert.Equal(Screen.resolutions[Screen.resolutions.Length - 1].width, Screen.width);
+        Assert.Null(Host.LastException);
     }
 }
