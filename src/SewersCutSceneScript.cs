@@ -548,6 +548,8 @@ public class SewersCutSceneScript : MonoBehaviour
         }
 
         communicate = true;
+        CutsceneHint.GetComponent<Animator>().SetBool("CutSceneHintShow", true);
+        CutsceneHint.GetComponent<Animator>().SetBool("CutSceneHintHide", false);
         CutsceneHint.GetComponent<Animator>().SetBool("FirstIcon", true);
         CutsceneHint.GetComponent<Animator>().SetBool("SecondIcon", true);
         CutsceneHint.GetComponent<Animator>().SetBool("ThirdIcon", true);
