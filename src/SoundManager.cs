@@ -78,7 +78,7 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     private void Awake()
     {
-        if (instance == null)
+        if (instance == null || instance == this)
         {
             instance = this;
             // Passing the component keeps its whole GameObject alive, along with the AudioSource
