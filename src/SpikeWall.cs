@@ -77,6 +77,7 @@ public class SpikeWall : MonoBehaviour
                     finalDestination = collision.gameObject.GetComponent<NormalizeSpikeWall>().FinalZDestination;
                     needsToBeMoreCentered = collision.gameObject.GetComponent<NormalizeSpikeWall>().NeedsToBeMoreCentered;
                     isAdjustingForEnding = false;
+                    isAdjustingForPit = false;
                     isNormalizing = true;
                 }
                  
