@@ -949,9 +949,9 @@ public class CameraInputListener : CameraDisableEnable //atm im only listening r
                 }
                 else if (hit.collider.name == "FloorCollider3x2" && hit.collider.tag != "DisabledFloorCollider")
                 {
-                    // The rotation is cast to int, so only exact 0, 90, 180 and 270 get corrected.
+                    // The rotation is rounded to a whole degree, so only 0, 90, 180 and 270 get corrected.
                     // Any other angle keeps the previous call's corrected values.
-                    colliderYAngle = (int)hit.transform.gameObject.transform.rotation.eulerAngles.y;
+                    colliderYAngle = Mathf.RoundToInt(hit.transform.gameObject.transform.rotation.eulerAngles.y) % 360;
 
                     if (colliderYAngle == 0)
                     {
@@ -1241,7 +1241,7 @@ public class CameraInputListener : CameraDisableEnable //atm im only listening r
 
                         if (PreviousArrowMarkPosition != new Vector3(wmb.position.x, layerYPos + 1, wmb.position.z))
                         {
-                            wmbYRot = (int)wmb.rotation.eulerAngles.y;
+                            wmbYRot = Mathf.RoundToInt(wmb.rotation.eulerAngles.y) % 360;
                             eraseX = wmb.position.x - hero.transform.position.x;
                             eraseZ = wmb.position.z - hero.transform.position.z;
 
@@ -1280,7 +1280,7 @@ public class CameraInputListener : CameraDisableEnable //atm im only listening r
 
                         if (PreviousArrowMarkPosition != new Vector3(wmb.position.x, layerYPos + 1, wmb.position.z))
                         {
-                            wmbYRot = (int)wmb.rotation.eulerAngles.y;
+                            wmbYRot = Mathf.RoundToInt(wmb.rotation.eulerAngles.y) % 360;
                             eraseX = wmb.position.x - hero.transform.position.x;
                             eraseZ = wmb.position.z - hero.transform.position.z;
 
@@ -1716,7 +1716,7 @@ public class CameraInputListener : CameraDisableEnable //atm im only listening r
                 else if (hit.collider.name == "LiftColliderUp" || hit.collider.name == "LiftColliderDown")
                 {
                     // Uses the same half-tile correction as the 3x2 floors.
-                    colliderYAngle = (int)hit.transform.gameObject.transform.rotation.eulerAngles.y;
+                    colliderYAngle = Mathf.RoundToInt(hit.transform.gameObject.transform.rotation.eulerAngles.y) % 360;
                     if (colliderYAngle == 0)
                     {
                         hitXCorrected = hit.transform.gameObject.transform.position.x + .5f;

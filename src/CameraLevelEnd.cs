@@ -31,9 +31,9 @@ public class CameraLevelEnd : CameraDisableEnable
 		X = hatchBottom.position.x;
 		Z = hatchBottom.position.z;
 
-		// Truncated to int, so only yaws that are exactly 0, 90 or 180 match the first three
+		// Rounded to a whole degree, so only yaws of 0, 90 or 180 match the first three
 		// cases; any other value is treated as 270.
-		hatchBottomYRotation = (int)hatchBottom.rotation.eulerAngles.y;
+		hatchBottomYRotation = Mathf.RoundToInt(hatchBottom.rotation.eulerAngles.y) % 360;
 		if (hatchBottomYRotation == 0) {
 			// Shifts the target half a unit against the hatch's facing, e.g. yaw 0 moves it from z
 			// to z - 0.5.

@@ -32,7 +32,7 @@ public class CameraLevelEndFAKE : CameraDisableEnable
 		X = hatchBottom.position.x;
 		Z = hatchBottom.position.z;
 
-		hatchBottomYRotation = (int)hatchBottom.rotation.eulerAngles.y;
+		hatchBottomYRotation = Mathf.RoundToInt(hatchBottom.rotation.eulerAngles.y) % 360;
 		if (hatchBottomYRotation == 0) {
 			Z -= .5f;
 		} else if (hatchBottomYRotation == 90) {

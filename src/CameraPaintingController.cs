@@ -42,9 +42,9 @@ public class CameraPaintingController : CameraDisableEnable {
 			hero = GameObject.Find("shrinkedHero");
 		}
 
-		// The wall's yaw is truncated to an int so it can be compared with 0, 90 and 180 in
+		// The wall's yaw is rounded to a whole degree so it can be compared with 0, 90 and 180 in
 		// Update; any other value takes the last branch.
-		pWRot = (int)paintingWall.rotation.eulerAngles.y;
+		pWRot = Mathf.RoundToInt(paintingWall.rotation.eulerAngles.y) % 360;
 
 		// HeroWatchPainting is added here and destroyed in End, so it exists only while the
 		// painting is viewed.

@@ -21,9 +21,9 @@ public class CameraShowOpeningHatch : CameraDisableEnable {
 		EnableCloseHint();
 		parentY = Camera.main.transform.parent.transform.position.y;
 		hatchBottom = GameObject.Find("HatchBottom").transform;
-		// The yaw is truncated to an int; only 0, 90, 180 and 270 move the camera, and any other
-		// value leaves it still.
-		hatchBottomRotation = (int)hatchBottom.rotation.eulerAngles.y;
+		// The yaw is rounded to a whole degree; only 0, 90, 180 and 270 move the camera, and any
+		// other value leaves it still.
+		hatchBottomRotation = Mathf.RoundToInt(hatchBottom.rotation.eulerAngles.y) % 360;
 		StartCoroutine(CanMoveTrigger());
 		if(GameObject.Find("Hero")){
 			hero = GameObject.Find("Hero");

@@ -23,8 +23,7 @@ public class HeroHatchJump : MonoBehaviour {
 		heroMesh = GameObject.Find("HeroMesh");
 
 		hatchPosition = GameObject.Find("HatchBottom").transform.position;
-		// The int cast truncates, so a y of 89.99 counts as 89 and falls into the last branch.
-		hatchRotationY = (int)GameObject.Find("HatchBottom").transform.eulerAngles.y;
+		hatchRotationY = Mathf.RoundToInt(GameObject.Find("HatchBottom").transform.eulerAngles.y) % 360;
 
 		X = hatchPosition.x;
 		Z = hatchPosition.z;

@@ -22,13 +22,13 @@ public class HeroHatchJumpFAKE : MonoBehaviour {
 		heroMesh = GameObject.Find("HeroMesh");
 
 		hatchPosition = GameObject.Find("HatchBottomFAKE").transform.position;
-		hatchRotationY = (int)GameObject.Find("HatchBottomFAKE").transform.eulerAngles.y;
+		hatchRotationY = Mathf.RoundToInt(GameObject.Find("HatchBottomFAKE").transform.eulerAngles.y) % 360;
 
 		X = hatchPosition.x;
 		Z = hatchPosition.z;
 
-		// The int cast truncates the angle, and any value other than 0, 90 or 180 is treated as
-		// 270.
+		// The angle is rounded to a whole degree, and any value other than 0, 90 or 180 is
+		// treated as 270.
 		if(hatchRotationY == 0){
 			Z = Z - difference;
 		}else if(hatchRotationY == 90){

@@ -36,9 +36,9 @@ public class HeroTurnLever : MonoBehaviour {
 		// system.
 		destinationLeversTip = GameObject.Find ("LeverSystem").transform;
 		destinationLeverSystem = GameObject.Find ("LeverSystem").transform;
-		// Only exact 0, 90, 180 and 270 are handled; the cast truncates, so 89.9 matches nothing
-		// and fixedDestination stays zero.
-		destinationLeverSystemRot = (int)GameObject.Find ("LeverSystem").transform.rotation.eulerAngles.y;
+		// Only 0, 90, 180 and 270 are handled, after rounding to a whole degree; any other angle
+		// leaves fixedDestination zero.
+		destinationLeverSystemRot = Mathf.RoundToInt(GameObject.Find ("LeverSystem").transform.rotation.eulerAngles.y) % 360;
 		destinationLeversTip.position = new Vector3(destinationLeversTip.position.x,parentY,destinationLeversTip.position.z);
 
 		if(destinationLeverSystemRot == 0) {
