@@ -32,7 +32,7 @@ public class EXPLOSIONSoundManager : MonoBehaviour
     private void Awake()
     {
         if (Source == null) Source = GetComponent<AudioSource>();
-        if (instance == null)
+        if (instance == null || instance == this)
         {
             instance = this;
             DontDestroyOnLoad(this);

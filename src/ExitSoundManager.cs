@@ -38,7 +38,7 @@ public class ExitSoundManager : MonoBehaviour
     private void Awake()
     {
         if (Source == null) Source = GetComponent<AudioSource>();
-        if (instance == null)
+        if (instance == null || instance == this)
         {
             instance = this;
             DontDestroyOnLoad(this);

@@ -57,7 +57,7 @@ public class MusicManager : MonoBehaviour
     private void Awake()
     {
         if (Source == null) Source = GetComponent<AudioSource>();
-        if (instance == null)
+        if (instance == null || instance == this)
         {
             instance = this;
             DontDestroyOnLoad(this);

@@ -39,7 +39,7 @@ public class OfficerSoundManager : MonoBehaviour
     private void Awake()
     {
         if (Source == null) Source = GetComponent<AudioSource>();
-        if (instance == null)
+        if (instance == null || instance == this)
         {
             instance = this;
             DontDestroyOnLoad(this);

@@ -88,7 +88,7 @@ public class SoundManager2D : MonoBehaviour
     private void Awake()
     {
         if (Source == null) Source = GetComponent<AudioSource>();
-        if (instance == null)
+        if (instance == null || instance == this)
         {
             instance = this;
             DontDestroyOnLoad(this);
