@@ -699,6 +699,8 @@ public class TeleCutSceneScript : MonoBehaviour {
         // the expected inputs.
         communicate = true;
 
+        cutsceneHint.GetComponent<Animator>().SetBool("CutSceneHintShow", true);
+        cutsceneHint.GetComponent<Animator>().SetBool("CutSceneHintHide", false);
         cutsceneHint.GetComponent<Animator>().SetBool("FirstIcon", true);
         cutsceneHint.GetComponent<Animator>().SetBool("SecondIcon", true);
         cutsceneHint.GetComponent<Animator>().SetBool("ThirdIcon", true);
