@@ -111,8 +111,9 @@ public class CameraInputListenerFree : MonoBehaviour {
 		anim = GameObject.Find("UI_Canvas").GetComponent<Animator>();
 		anim.SetBool("FadeBlack", false);
 
-		// When the level is entered from the sewers, the hero is placed at a fixed spawn point
-		// instead of where the scene puts it.
+		// When the sewers are entered again from Igor's Room, whose door leads back here once the
+		// hero has left the sewers for it, the hero is placed at a fixed spawn point instead of
+		// where the scene puts it.
 		if (Application.loadedLevelName == "Sewers" && GameManager.Instance.ComingFromSewers) {
 			GameObject.Find("Hero").transform.position = new Vector3(0, 0, -6.5f);
 		}
