@@ -1185,7 +1185,7 @@ public class CameraInputListener : CameraDisableEnable //atm im only listening r
                             // The lever's dir holds 1 to 4. Each value requires the hero to be on
                             // one side of the tip and within one unit on the other axis. Example:
                             // dir 4 needs the tip to the hero's +x and |dz| < 1.
-                            wmbYRot = (int)hit.collider.gameObject.GetComponentInParent<LeverTurnDirection>().dir;
+                            wmbYRot = hit.collider.gameObject.GetComponentInParent<LeverTurnDirection>().dir;
                             eraseX = leverTipHitted.position.x - hero.transform.position.x;
                             eraseZ = leverTipHitted.position.z - hero.transform.position.z;
 
@@ -1389,9 +1389,7 @@ public class CameraInputListener : CameraDisableEnable //atm im only listening r
                     rightPressedMovement = false;
                     leftPressedMovement = false;
                     NextClickablePositionFound = true;
-                    Transform switchos = hit.transform;
-
-                    switchos.GetComponent<MultiportSwitchTest>().TurnMultiSwitch();
+                    hit.transform.GetComponent<MultiportSwitchTest>().TurnMultiSwitch();
                 }
                 else if (hit.transform.gameObject.GetComponent<LookAtMe>() != null)
                 {

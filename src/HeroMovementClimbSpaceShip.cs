@@ -270,9 +270,7 @@ public class HeroMovementClimbSpaceShip : MonoBehaviour {
 			WeAreFucked = true;
 
 			// Moves every Cable5 object to layer 0, the Default layer.
-			GameObject[] i = GameObject.FindGameObjectsWithTag("Cable5");
-
-			foreach (GameObject a in i) {
+			foreach (GameObject a in GameObject.FindGameObjectsWithTag("Cable5")) {
 
 				a.layer = 0;
 

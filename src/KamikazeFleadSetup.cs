@@ -30,15 +30,15 @@ public class KamikazeFleadSetup : MonoBehaviour
     private IEnumerator CreateKamikazeFlead()
     {
         yield return new WaitForSeconds(0.5f);
-        GameObject kFlead = (GameObject)Object.Instantiate(Resources.Load("KamikazeFlead"));
+        GameObject kFlead = (GameObject)Instantiate(Resources.Load("KamikazeFlead"));
         kFlead.transform.position = Location;
         kFlead.GetComponent<KamikazeFleadController>().StartIt(Direction);
         // Stops new particles rather than destroying them, so the existing ones can finish during
         // the two second wait.
-        base.gameObject.GetComponentInChildren<ParticleSystem>().emissionRate = 0f;
-        GameObject kastart = (GameObject)Object.Instantiate(Resources.Load("KamikazeFleadStart2"));
+        gameObject.GetComponentInChildren<ParticleSystem>().emissionRate = 0f;
+        GameObject kastart = (GameObject)Instantiate(Resources.Load("KamikazeFleadStart2"));
         kastart.transform.position = Location;
         yield return new WaitForSeconds(2f);
-        Object.Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 }

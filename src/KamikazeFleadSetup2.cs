@@ -9,13 +9,13 @@ public class KamikazeFleadSetup2 : MonoBehaviour
 {
     private void Start()
     {
-        base.GetComponentInChildren<ParticleSystem>().emissionRate = 0f;
+        GetComponentInChildren<ParticleSystem>().emissionRate = 0f;
         StartCoroutine(DestroySelf());
     }
 
     private IEnumerator DestroySelf()
     {
         yield return new WaitForSeconds(2f);
-        Object.Destroy(base.gameObject);
+        Destroy(gameObject);
     }
 }

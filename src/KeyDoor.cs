@@ -62,7 +62,7 @@ public class KeyDoor : MonoBehaviour
             Camera.main.GetComponent<CameraInputListener>().FocusCameraToHero();
             // Both solved branches replace the intact stairway with the broken one at its final
             // position.
-            Object.Destroy(toBebrokenStairway);
+            Destroy(toBebrokenStairway);
             brokenStairway2.transform.localPosition = new Vector3(-17f, 12f, 8.5f);
         }
         if (TNTMachineManager.Instance.Puzzle3Solved && ElevatorManager.Instance.ElevatorIsDown)
@@ -72,7 +72,7 @@ public class KeyDoor : MonoBehaviour
             liftAnim.SetBool("CargoLiftDownSkip", true);
             GameObject.Find("LiftColliderUp").GetComponent<BoxCollider>().enabled = false;
             GameObject.Find("LiftColliderDown").GetComponent<BoxCollider>().enabled = true;
-            Object.Destroy(toBebrokenStairway);
+            Destroy(toBebrokenStairway);
             brokenStairway2.transform.localPosition = new Vector3(-17f, 12f, 8.5f);
         }
     }
@@ -83,12 +83,11 @@ public class KeyDoor : MonoBehaviour
     /// </summary>
     public void OpenDoor()
     {
-        SoundManager.Instance.PlayGateOpen(base.gameObject.transform.position);
+        SoundManager.Instance.PlayGateOpen(gameObject.transform.position);
         doorAnim.SetBool("OldSectionGateOpen", true);
         doorAnim.SetBool("OldSectionGateOpenSkip", false);
         doorAnim.SetBool("OldSectionGateClose", false);
-        BoxCollider[] array = disabledFloorColliders;
-        foreach (BoxCollider boxCollider in array)
+        foreach (BoxCollider boxCollider in disabledFloorColliders)
         {
             boxCollider.enabled = true;
         }
@@ -103,8 +102,7 @@ public class KeyDoor : MonoBehaviour
         doorAnim.SetBool("OldSectionGateOpen", false);
         doorAnim.SetBool("OldSectionGateOpenSkip", true);
         doorAnim.SetBool("OldSectionGateClose", false);
-        BoxCollider[] array = disabledFloorColliders;
-        foreach (BoxCollider boxCollider in array)
+        foreach (BoxCollider boxCollider in disabledFloorColliders)
         {
             boxCollider.enabled = true;
         }

@@ -20,6 +20,6 @@ public class KeyMachine : MonoBehaviour
         yield return new WaitForSeconds(5f);
         GameObject.Find("LockedDoor").GetComponent<KeyDoor>().OpenDoor();
         yield return new WaitForSeconds(1f);
-        Object.Destroy(GetComponent<KeyMachine>());
+        Destroy(GetComponent<KeyMachine>());
     }
 }

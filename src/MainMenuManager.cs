@@ -7,8 +7,8 @@ public class MainMenuManager : MonoBehaviour
         // Decorations are kept only on the MainMenu scene when the DREAM_CHASER setting is on.
         if (Application.loadedLevelName == "MainMenu" && !GameManager.Instance.DREAM_CHASER)
         {
-            Object.Destroy(GameObject.Find("Phoenix_ani").gameObject);
-            Object.Destroy(GameObject.Find("StupidText").gameObject);
+            Destroy(GameObject.Find("Phoenix_ani").gameObject);
+            Destroy(GameObject.Find("StupidText").gameObject);
         }
     }
 }
