@@ -355,7 +355,7 @@ public class CameraInputListener : CameraDisableEnable //atm im only listening r
                 SetCheckpoint();
                 X = 0f;
                 Y = 12f;
-                Z = -1f;
+                Z = maxZSmall;
                 lift.GetComponent<LiftSound>().StopIdle();
                 FocusCameraToHeroInstantly();
             }
@@ -376,7 +376,7 @@ public class CameraInputListener : CameraDisableEnable //atm im only listening r
                 hero.transform.localPosition = new Vector3(9, 0, 0);
                 ElevatorManager.Instance.ElevatorIsDown = false;
                 X = 0f;
-                Y = 16f;
+                Y = cameraLockedY;
                 Z = -4f;
                 lift.GetComponent<LiftSound>().StopIdle();
                 FocusCameraToHeroInstantly();
