@@ -24,7 +24,7 @@ public class ArrowMarkManager : MonoBehaviour {
     public string status;
     string firstStatus;
     RaycastHit hit;
-    Vector3 rayStartPosition, rayEndPosition, halfWayVector;
+    Vector3 rayStartPosition, rayEndPosition, rayDirection;
     Vector3 firstPosition;
     Transform hatchBottomOrLever;
     bool isNotFirstTime;
@@ -405,11 +405,11 @@ public class ArrowMarkManager : MonoBehaviour {
         rayStartPosition = new Vector3(transform.position.x, transform.parent.position.y + 0.75f, transform.position.z);
         rayEndPosition = new Vector3(hero.transform.position.x, transform.parent.position.y + 0.75f, hero.transform.position.z);
 
-        halfWayVector = (rayEndPosition - rayStartPosition).normalized;
+        rayDirection = (rayEndPosition - rayStartPosition).normalized;
 
         // The ray has a range of 100 units. A hero farther away, or any obstacle on those layers
         // that is closer than the hero, makes the spot unreachable.
-        if (Physics.Raycast(rayStartPosition, halfWayVector, out hit, 100.0f, layerMask))
+        if (Physics.Raycast(rayStartPosition, rayDirection, out hit, 100.0f, layerMask))
         {
             if(hit.transform.name == "Hero" || hit.transform.name == "shrinkedHero")
             {

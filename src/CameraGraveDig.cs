@@ -311,9 +311,9 @@ public class CameraGraveDig : CameraDisableEnable
 	/// </summary>
 	void DarknessSwallows()
 	{
-		GameObject[] statues;
-		statues = GameObject.FindObjectsOfType<GameObject>();
-		foreach( GameObject a in statues ) 
+		GameObject[] allObjects;
+		allObjects = GameObject.FindObjectsOfType<GameObject>();
+		foreach( GameObject a in allObjects ) 
 		{
 			//MARK HERO AS CHILD
 			if( a.name == "Hero" ) 

@@ -294,8 +294,8 @@ public class CameraInputListenerRoom : MonoBehaviour {
 
 		bool findNewTarget = false;
 
-		float heroZLocation = arrowMovementPosition.z;
-		float heroXLocation = arrowMovementPosition.x;
+		float probeZ = arrowMovementPosition.z;
+		float probeX = arrowMovementPosition.x;
 
 		/* when a collider is disabled, it gets a new tag. 
 		 *  ray doesn't hit the collider with "DisabledFloorCollider" tag
@@ -311,9 +311,9 @@ public class CameraInputListenerRoom : MonoBehaviour {
 			// Up/down vary only the probe's Z, and right/left vary only its X. The other
 			// coordinate stays at the mark's.
 			if (parameter == 1 || parameter == 2) {
-				direction = new Vector3 (arrowMovementPosition.x, layerYPos, heroZLocation) - Camera.main.transform.position;
+				direction = new Vector3 (arrowMovementPosition.x, layerYPos, probeZ) - Camera.main.transform.position;
 			} else {
-				direction = new Vector3 (heroXLocation, layerYPos, arrowMovementPosition.z) - Camera.main.transform.position;
+				direction = new Vector3 (probeX, layerYPos, arrowMovementPosition.z) - Camera.main.transform.position;
 			}
 			direction = direction.normalized;
 
@@ -1060,13 +1060,13 @@ public class CameraInputListenerRoom : MonoBehaviour {
 
 			//1=Up, 2=Down, 3=Right, 4=Left
 			if (parameter == 1) {
-				heroZLocation += 0.5f;
+				probeZ += 0.5f;
 			} else if (parameter == 2) {
-				heroZLocation -= 0.5f;
+				probeZ -= 0.5f;
 			} else if (parameter == 3) {
-				heroXLocation += 0.5f;
+				probeX += 0.5f;
 			} else if (parameter == 4) {
-				heroXLocation -= 0.5f;
+				probeX -= 0.5f;
 			}
 
 			//if loop is not breaking for any reason

@@ -15,7 +15,7 @@ public class GregController : MonoBehaviour
     public Vector3 EndDestination;
     private Vector3 nextDestination;
 
-    private Animation heroAnimation;
+    private Animation meshAnimation;
 
     public AnimationClip Idle;
     public AnimationClip Idle2;
@@ -39,7 +39,7 @@ public class GregController : MonoBehaviour
         hasMoved = true;
 
         heroTransform = GameObject.Find("Hero").transform;
-        heroAnimation = GetComponentInChildren<Animation>();
+        meshAnimation = GetComponentInChildren<Animation>();
         meshTransform = gameObject.transform.GetChild(0).transform;
 
         coAnimation = StartCoroutine(PlayRandomIdleAnimation(false));
@@ -73,21 +73,21 @@ public class GregController : MonoBehaviour
 
     void PlayIdle()
     {
-        heroAnimation.clip = Idle;
-        heroAnimation.Play();
+        meshAnimation.clip = Idle;
+        meshAnimation.Play();
     }
 
     public IEnumerator PlayRandomIdleAnimation(bool crossFade)
     {
-        heroAnimation.clip = Idle;
+        meshAnimation.clip = Idle;
 
         if (crossFade)
         {
-            heroAnimation.CrossFade(heroAnimation.clip.name, 0.25f);
+            meshAnimation.CrossFade(meshAnimation.clip.name, 0.25f);
         }
         else
         {
-            heroAnimation.Play();
+            meshAnimation.Play();
         }
 
 
@@ -95,7 +95,7 @@ public class GregController : MonoBehaviour
         yield return new WaitForSeconds(Random.Range(1f, 4f));
         PlayRandomIdleClip();
 
-        yield return new WaitForSeconds(heroAnimation.clip.length);
+        yield return new WaitForSeconds(meshAnimation.clip.length);
         coAnimation = StartCoroutine(PlayRandomIdleAnimation(false));
     }
 
@@ -105,14 +105,14 @@ public class GregController : MonoBehaviour
 
         if (randomIdleClip == 1)
         {
-            heroAnimation.clip = Idle2;
+            meshAnimation.clip = Idle2;
         }
         else
         {
-            heroAnimation.clip = Idle3;
+            meshAnimation.clip = Idle3;
         }
 
-        heroAnimation.CrossFade(heroAnimation.clip.name, 0.5f);
+        meshAnimation.CrossFade(meshAnimation.clip.name, 0.5f);
     }
 
     public void SayHello()
@@ -122,8 +122,8 @@ public class GregController : MonoBehaviour
             SoundManager.Instance.PlayAngryGreg(transform.position);
             // Stops the idle chain first so it cannot override Idle4 while it plays.
             StopCoroutine(coAnimation);
-            heroAnimation.clip = Idle4;
-            heroAnimation.CrossFade(heroAnimation.clip.name, 0.5f);
+            meshAnimation.clip = Idle4;
+            meshAnimation.CrossFade(meshAnimation.clip.name, 0.5f);
             isSayingHello = true;
 
             coAnimation = StartCoroutine(SayHelloCor());
@@ -132,10 +132,10 @@ public class GregController : MonoBehaviour
 
     public IEnumerator SayHelloCor()
     {
-        yield return new WaitForSeconds(heroAnimation.clip.length);
+        yield return new WaitForSeconds(meshAnimation.clip.length);
         isSayingHello = false;
         // Sets Idle4 back to normal speed before idling again.
-        heroAnimation[heroAnimation.clip.name].speed = 1;
+        meshAnimation[meshAnimation.clip.name].speed = 1;
         coAnimation = StartCoroutine(PlayRandomIdleAnimation(true));
     }
 }

@@ -8,8 +8,8 @@ public class HeroMovementLineJump : MonoBehaviour {
 	bool canMove;
 	Vector3 destination;
 
-	public void StartIt(Vector3 destinationGO) {
-		destination = destinationGO;
+	public void StartIt(Vector3 newDestination) {
+		destination = newDestination;
 		canMove = true;
 	}
 

@@ -259,8 +259,8 @@ public class MenuSceneLoader : MonoBehaviour {
 	IEnumerator UnloadingMap() {
 		// Waits 0.5 s of wall-clock time instead of WaitForSeconds, so the delay still ends while
 		// Time.timeScale is 0.
-		DateTime nowplus2 = DateTime.Now.AddSeconds(0.5);
-		while (DateTime.Now < nowplus2 ){
+		DateTime waitEnd = DateTime.Now.AddSeconds(0.5);
+		while (DateTime.Now < waitEnd ){
 			yield return null;
 		}
 		// If the main menu has ESCToQuit, the game stays frozen under it and Escape handling is
@@ -336,8 +336,8 @@ public class MenuSceneLoader : MonoBehaviour {
 		PlayButtonClickExit ();
 		// Wall-clock wait lets the exit click sound play while the pause menu still holds
 		// timeScale at 0.
-		DateTime nowplus2 = DateTime.Now.AddSeconds(0.5);
-		while (DateTime.Now < nowplus2) 
+		DateTime waitEnd = DateTime.Now.AddSeconds(0.5);
+		while (DateTime.Now < waitEnd) 
 		{
 			yield return null;
 		}
@@ -366,8 +366,8 @@ public class MenuSceneLoader : MonoBehaviour {
 	IEnumerator WaitAndLoadControls()
 	{
 		PlayButtonClickExit ();
-		DateTime nowplus2 = DateTime.Now.AddSeconds(0.5);
-		while (DateTime.Now < nowplus2) 
+		DateTime waitEnd = DateTime.Now.AddSeconds(0.5);
+		while (DateTime.Now < waitEnd) 
 		{
 			yield return null;
 		}
@@ -385,8 +385,8 @@ public class MenuSceneLoader : MonoBehaviour {
 	IEnumerator WaitAndLoadOptions()
 	{
 		PlayButtonClickExit ();
-		DateTime nowplus2 = DateTime.Now.AddSeconds(0.5);
-		while (DateTime.Now < nowplus2) 
+		DateTime waitEnd = DateTime.Now.AddSeconds(0.5);
+		while (DateTime.Now < waitEnd) 
 		{
 			yield return null;
 		}
@@ -402,8 +402,8 @@ public class MenuSceneLoader : MonoBehaviour {
 	IEnumerator WaitAndLoadEscapePlan()
 	{
 		PlayButtonClickExit ();
-		DateTime nowplus2 = DateTime.Now.AddSeconds(0.5);
-		while (DateTime.Now < nowplus2) 
+		DateTime waitEnd = DateTime.Now.AddSeconds(0.5);
+		while (DateTime.Now < waitEnd) 
 		{
 			yield return null;
 		}

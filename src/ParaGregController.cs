@@ -3,7 +3,7 @@ using System.Collections;
 
 public class ParaGregController : MonoBehaviour {
 
-    private Animation heroAnimation;
+    private Animation meshAnimation;
 
     public AnimationClip Idle;
     public AnimationClip Idle2;
@@ -19,30 +19,30 @@ public class ParaGregController : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
-        heroAnimation = GetComponentInChildren<Animation>();
-        heroAnimation.clip = Idle2;
+        meshAnimation = GetComponentInChildren<Animation>();
+        meshAnimation.clip = Idle2;
         coAnimation = StartCoroutine(PlayRandomIdleAnimation(false));
 	}
 
     public IEnumerator PlayRandomIdleAnimation(bool crossfade)
     {
         // Alternates Idle and Idle2 every 1.8 s; Start sets Idle2 so the first pass plays Idle.
-        if (heroAnimation.clip == Idle)
+        if (meshAnimation.clip == Idle)
         {
-            heroAnimation.clip = Idle2;
+            meshAnimation.clip = Idle2;
         }
         else
         {
-            heroAnimation.clip = Idle;
+            meshAnimation.clip = Idle;
         }
 
         if (crossfade)
         {
-            heroAnimation.CrossFade(heroAnimation.clip.name, 0.15f);
+            meshAnimation.CrossFade(meshAnimation.clip.name, 0.15f);
         }
         else
         {
-            heroAnimation.Play();
+            meshAnimation.Play();
         }
 
         yield return new WaitForSeconds(1.8f);
@@ -55,8 +55,8 @@ public class ParaGregController : MonoBehaviour {
         {
             StopCoroutine(coAnimation);
             SoundManager.Instance.PlayParanoidGreg(transform.position);
-            heroAnimation.clip = Idle3;
-            heroAnimation.CrossFade(heroAnimation.clip.name, 0.5f);
+            meshAnimation.clip = Idle3;
+            meshAnimation.CrossFade(meshAnimation.clip.name, 0.5f);
             isSayingHello = true;
 
             coAnimation = StartCoroutine(SayHelloCor());
@@ -66,7 +66,7 @@ public class ParaGregController : MonoBehaviour {
     public IEnumerator SayHelloCor()
     {
         // Holds the greeting for two lengths of the clip before idling again.
-        yield return new WaitForSeconds(heroAnimation.clip.length * 2);
+        yield return new WaitForSeconds(meshAnimation.clip.length * 2);
         isSayingHello = false;
         coAnimation = StartCoroutine(PlayRandomIdleAnimation(false));
     }

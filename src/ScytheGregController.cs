@@ -16,7 +16,7 @@ public class ScytheGregController : MonoBehaviour
     public Vector3 EndDestination;
     private Vector3 nextDestination;
 
-    private Animation heroAnimation;
+    private Animation meshAnimation;
     
     public AnimationClip Idle;
     public AnimationClip Idle2;
@@ -37,7 +37,7 @@ public class ScytheGregController : MonoBehaviour
         isAtStartDestination = true;
         hasMoved = true;
         heroTransform = GameObject.Find("Hero").transform;
-        heroAnimation = GetComponentInChildren<Animation>();
+        meshAnimation = GetComponentInChildren<Animation>();
         meshTransform = gameObject.transform.GetChild(0).transform;
 
         coAnimation = StartCoroutine(PlayRandomIdleAnimation(false));
@@ -69,25 +69,25 @@ public class ScytheGregController : MonoBehaviour
 
     private void PlayIdle()
     {
-        heroAnimation.clip = Idle;
-        heroAnimation.Play();
+        meshAnimation.clip = Idle;
+        meshAnimation.Play();
     }
 
     public IEnumerator PlayRandomIdleAnimation(bool crossFade)
     {
-        heroAnimation.clip = Idle;
+        meshAnimation.clip = Idle;
         if (crossFade)
         {
-            heroAnimation.CrossFade(heroAnimation.clip.name, 0.25f);
+            meshAnimation.CrossFade(meshAnimation.clip.name, 0.25f);
         } 
         else
         {
-            heroAnimation.Play();
+            meshAnimation.Play();
         }        
         // Base idle holds for 2 to 3 s before each variation.
         yield return new WaitForSeconds(Random.Range(2f, 3f));
         PlayRandomIdleClip();
-        yield return new WaitForSeconds(heroAnimation.clip.length);        
+        yield return new WaitForSeconds(meshAnimation.clip.length);        
         coAnimation = StartCoroutine(PlayRandomIdleAnimation(false));
     }
 
@@ -99,13 +99,13 @@ public class ScytheGregController : MonoBehaviour
         int random = UnityEngine.Random.Range(1, 3);
         if (random == 1)
         {
-            heroAnimation.clip = Idle2;                        
+            meshAnimation.clip = Idle2;                        
         }
         else
         {            
-            heroAnimation.clip = Idle3;            
+            meshAnimation.clip = Idle3;            
         }
-        heroAnimation.CrossFade(heroAnimation.clip.name, 0.5f);
+        meshAnimation.CrossFade(meshAnimation.clip.name, 0.5f);
     }
 
     public void SayHello()
@@ -115,11 +115,11 @@ public class ScytheGregController : MonoBehaviour
             // Stops the idle loop so it cannot override the greeting clip.
             StopCoroutine(coAnimation);
             SoundManager.Instance.PlayScytheGreg(transform.position);
-            heroAnimation.clip = Idle4;
+            meshAnimation.clip = Idle4;
             // Half speed doubles the clip's play time, which is why SayHelloCor waits clip length
             // times two.
-            heroAnimation[heroAnimation.clip.name].speed = 0.5f;
-            heroAnimation.CrossFade(heroAnimation.clip.name, 0.5f);
+            meshAnimation[meshAnimation.clip.name].speed = 0.5f;
+            meshAnimation.CrossFade(meshAnimation.clip.name, 0.5f);
             isSayingHello = true;
             coAnimation = StartCoroutine(SayHelloCor());
         }        
@@ -127,10 +127,10 @@ public class ScytheGregController : MonoBehaviour
 
     public IEnumerator SayHelloCor()
     {
-        yield return new WaitForSeconds(heroAnimation.clip.length * 2f);
+        yield return new WaitForSeconds(meshAnimation.clip.length * 2f);
         isSayingHello = false;
         // Restores normal speed so later plays of Idle4 are not slowed.
-        heroAnimation[heroAnimation.clip.name].speed = 1;
+        meshAnimation[meshAnimation.clip.name].speed = 1;
         coAnimation = StartCoroutine(PlayRandomIdleAnimation(false));
     }
 }
