@@ -135,7 +135,7 @@ public class CameraFailMovement : CameraDisableEnable {
 			// Follows from the behind, gradually turning so it always looked at hero, not his back
 			transform.position = Vector3.Slerp (transform.position, new Vector3 (dart.position.x, transform.parent.position.y + 6, dart.position.z - 1), 6 * Time.deltaTime);
 
-			// Snaps the hero's yaw to the nearest of 0, 90, 180 or 270. This keeps the framing
+			// Eases the hero's yaw toward the nearest of 0, 90, 180 or 270. This keeps the framing
 			// below the same as the four camera offsets.
 			if (hero.rotation.eulerAngles.y > 45 && hero.rotation.eulerAngles.y <= 135)
 			{

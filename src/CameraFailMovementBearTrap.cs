@@ -3,7 +3,7 @@ using System.Collections;
 #pragma warning disable 56031
 
 /// <summary>
-/// Bear trap fail shot. It starts wide, then after 0.5 s it moves closer, lower and steeper.
+/// Bear trap fail shot. It starts wide, then after 0.5 s it moves closer, lower and flatter.
 /// </summary>
 public class CameraFailMovementBearTrap : CameraDisableEnable {
 

@@ -25,8 +25,8 @@ public class CameraFailSpaceship : CameraDisableEnable
 		EnableCameraEffects();
 		EnableCloseHint();
 		
-		// Must run before DarknessSwallows so the destroyed objects are not relayered; Destroy
-		// only takes effect at frame end anyway.
+		// Destroy only takes effect at frame end, so DarknessSwallows below still finds these
+		// objects and puts them on layer 0.
 		DestroyStuffOutOfSight();
 		
 		anim = GameObject.Find ("UI_Canvas").GetComponent<Animator>();

@@ -44,7 +44,7 @@ public class CameraKeyMachine : CameraDisableEnable
 		}
 
 		if (Input.GetButtonDown ("Skip")) {
-			// End can also run later from GoToDoor, because skipping does not stop that coroutine.
+			// End destroys this component, which also stops the pending GoToDoor coroutine.
 			End ();
 		}
 	}

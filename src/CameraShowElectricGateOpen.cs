@@ -4,7 +4,7 @@ using System.Collections;
 
 /// <summary>
 /// Gate-opening cutscene: the camera looks at the terminal, then the door, then returns control
-/// after 7.5 s or on Skip.
+/// after 8 s or on Skip.
 /// </summary>
 public class CameraShowElectricGateOpen : CameraDisableEnable {
     Animator anim;

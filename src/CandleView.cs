@@ -23,7 +23,7 @@ public class CandleView : CameraDisableEnable
 		
 		helmet = GameObject.Find("Helmet").transform;
 		// The top-level helmet children are hidden here and their descendants in HatVanisher. Only
-		// the children get their particles turned off.
+		// the descendants get their particles turned off.
 		foreach( Transform reference in helmet ) 
 		{
 			if( reference.GetComponent<MeshRenderer>() != null ) 

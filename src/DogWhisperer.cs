@@ -142,8 +142,8 @@ public class DogWhisperer : CameraDisableEnable
 
     public void EndBeforeEnd()
     {
-        // stopThat is true only while a sequence runs, so both skip methods do nothing when called
-        // idle or a second time.
+        // stopThat is set when a sequence starts and cleared by Bark and the skip methods; Not
+        // never clears it, so it stays true after the flute sequence ends.
         if (stopThat == true)
         {
             if (co != null)

@@ -138,8 +138,8 @@ public class EnemyStanding : MonoBehaviour {
 		//rookie officers are stationary. Deleting their script is enough
 		gameObject.tag = "EnemyScoring";
 		rookieOfficers = GameObject.FindGameObjectsWithTag("RookieOfficer");
-		// This also destroys this guard's own script at the end of the frame, so whatever follows
-		// in this call still runs.
+		// This guard was retagged "EnemyScoring" just above, so the search skips it and its own
+		// script is not destroyed here.
 		foreach(GameObject rookie in rookieOfficers) { Destroy (rookie.GetComponent<EnemyStanding>());}
 		
 		//superiorOfficers are turning stationary. Also their animation must be stopped.

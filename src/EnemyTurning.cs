@@ -231,8 +231,8 @@ public class EnemyTurning : MonoBehaviour {
 		dartShootPosition = dartShootPosition + transform.forward*-0.5f;
 		GunSmokeManager.Instance.TranformPosition(dartShootPosition, transform.rotation);
 		
-		// DestroyEnemySights has already queued this component for destruction via the
-		// SuperiorOfficer tag if this object carries it, which would stop this coroutine.
+		// DestroyEnemySights retagged this guard "EnemyScoring" before searching for
+		// "SuperiorOfficer", so this component is not queued there and DestroySelf runs.
 		StartCoroutine (DestroySelf());
 		
 	}

@@ -151,7 +151,7 @@ public class GameManager : MonoBehaviour
     public bool MUST_BUY;
     public bool UNDERSTANDER_OF_EVERYTHING;
 
-    //CHECKPOINT (written by the listeners' SetCheckpoint and CameraGoToDoor, read back by PlayLevelStart)
+    //CHECKPOINT (written by SetCheckpoint, the listeners' LoadNextLevel and CameraGoToDoor, read back by PlayLevelStart)
     public bool CheckpointIsChecked;
     public Vector3 HeroPosition;
     public float HeroYRotation;

@@ -145,7 +145,7 @@ public class GrandeCameraMovement : CameraDisableEnable
         Igor2Enabled();
 
         // At speed 2, the 3 second wait plus the 5 second wait give up to 16 units, enough for the
-        // distance from pos7 to pos8 of about 13.3 units.
+        // distance from pos7 to pos8 of about 10.7 units.
         phase = 8;
 
         speed = 2f;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Sets up the graveyard on load. Grave choices live in TemporaryManager, so the three branches
-/// below rebuild the same scene each time the area is entered.
+/// Sets up the graveyard on load. Grave choices live in TemporaryManager and are rerolled on each
+/// entry until the area is solved; after that the three branches below rebuild the same scene.
 /// </summary>
 public class GraveyardStart : MonoBehaviour 
 {

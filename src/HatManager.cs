@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using System.Collections;
 
 /// <summary>
-/// Dressing-room controller: greys out hats not yet found, previews the hovered hat on the "Helmet"
+/// Dressing-room controller: shows IconX for hats not yet found, previews the hovered hat on the "Helmet"
 /// animator, records the chosen hat in GameManager and fades back to the Gallery scene.
 /// </summary>
 public class HatManager : MonoBehaviour {

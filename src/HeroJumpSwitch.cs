@@ -61,7 +61,8 @@ public class HeroJumpSwitch : MonoBehaviour {
 		fixedFixedDestination = new Vector3(destination.localPosition.x, 1.6f, destination.localPosition.z);
 		fixedFixedFixedDestination = new Vector3(destination.localPosition.x, 1.1f, destination.localPosition.z);
 		
-		// Click input stays off for the whole press. The code shown never turns it back on.
+		// Click input stays off for the whole press; CameraWallDestroyerSwitchPress.End turns it
+		// back on.
 		Camera.main.GetComponent<CameraInputListener>().enabled = false;
 		Camera.main.GetComponent<CameraWallDestroyerSwitchPress>().enabled = true;
 		

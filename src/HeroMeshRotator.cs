@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Tilts and lifts the hero mesh to match walking, stairs or reset state. It only sets the pose;
-/// this class never changes the floor flags.
+/// apart from clearing IsOnMatt in Start, this class never changes the floor flags.
 /// </summary>
 public class HeroMeshRotator : MonoBehaviour {
 

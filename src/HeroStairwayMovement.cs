@@ -26,7 +26,8 @@ public class HeroStairwayMovement : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		GetComponent<HeroAnimationController>().PlayHeroWalkAnimation();
-		// IsOnStairs is set here and cleared only when the last waypoint is reached.
+		// IsOnStairs is set here and cleared when the last waypoint is reached, or by
+		// CollapseStairway2.
 		GetComponent<HeroMeshRotator>().IsOnStairs = true;
 		isScifiStairs = Camera.main.GetComponent<CameraInputListener>().IsScifiStairs;
 		StartCoroutine(footstepSoundController());

@@ -52,8 +52,8 @@ public class IntroLadderrFall : MonoBehaviour {
 		}
 
 		if (Input.GetButtonDown("Up")) {
-			// Each press shows the next text object; step 6 clears 10 to 16 and starts the next
-			// page with 17.
+			// Each press shows the next text object; at cineNumber 6 the press clears 10 to 16 and
+			// starts the next page with 17.
 			if (cineNumber == 0) {
 				GameObject.Find ("Text (11)").GetComponent<Text> ().enabled = true;
 				cineNumber += 1;

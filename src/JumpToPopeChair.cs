@@ -60,8 +60,8 @@ public class JumpToPopeChair : MonoBehaviour {
 		GameObject.Find("masterdevice_ani").GetComponent<MasterDeviceSound>().PlayScanning();
 		GameObject.Find("MDParticle").GetComponent<ParticleSystem>().enableEmission = true;
 		GameObject.Find("MachineSmoke").GetComponent<ParticleSystem>().enableEmission = true;
-		// Input opens with the scan; the secret place is checked a second later, so leaving
-		// earlier skips it.
+		// Input opens with the scan; the secret place is checked a second later, even if the hero
+		// has already started to leave.
 		enableInput = true;
 		yield return new WaitForSeconds(1f);
 		if(GameManager.Instance.WearingHat07) {

@@ -4,7 +4,7 @@ public class MainMenuManager : MonoBehaviour
 {
     private void Start()
     {
-        // Decorations are kept only on the MainMenu scene when the DREAM_CHASER setting is on.
+        // On the MainMenu scene the decorations are removed until the DREAM_CHASER achievement is earned.
         if (Application.loadedLevelName == "MainMenu" && !GameManager.Instance.DREAM_CHASER)
         {
             Destroy(GameObject.Find("Phoenix_ani").gameObject);

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Maps the three colour flags to one of eight exits, the way light colours mix: blue and red give
-/// purple, red and yellow orange, blue and yellow green.
+/// Maps the eight combinations of the three colour flags to seven exits, the way light colours mix:
+/// blue and red give purple, red and yellow orange, blue and yellow green.
 /// </summary>
 public class Multiport : MonoBehaviour
 {

@@ -88,7 +88,7 @@ public class NoteWallCamera : CameraDisableEnable
 		EnableCloseHint();
 		EnableZoomEffects();
 		GameObject.Find("HeroMesh").GetComponentInChildren<SkinnedMeshRenderer>().enabled = false;
-		// Stops the hero spinning to note 1; the arguments go straight to Spinner.
+		// Turns the hero to facing 1 with no use animation; the arguments go straight to Spinner.
 		GameObject.Find("Hero").GetComponent<Spinner>().spinToSpin(1, false);
 
 		GameObject.Find("HeroLight").GetComponent<Light>().enabled = false;

@@ -118,8 +118,8 @@ public class RatController : MonoBehaviour
                 nextDestination = StartDestination;
                 isAtStartDestination = true;
             }
-            // Clearing hasMoved also ends the footstep loop at its next check, once the rat
-            // arrives.
+            // Clearing hasMoved keeps the footstep loop going; it ends at its next check after the
+            // rat arrives and hasMoved is set back to true.
             this.hasMoved = false;
             if(coAnimation != null)
             {

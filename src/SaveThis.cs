@@ -51,8 +51,8 @@ public class SaveThis {
 		this.L9C2 = GameManager.Instance.Level9Part2Complete;
 
 		// Artwork flags copied on one line, followed by the AlienFreed flag, which is stored
-		// beside them in alFr. The list runs through 15 and then jumps to 17, matching the fields
-		// declared above.
+		// beside them in alFr. The list skips 05 and 16, which the game has no artwork
+		// for; a05C is declared above but never copied.
 		this.A01C = GameManager.Instance.Art01Collected;this.A02C = GameManager.Instance.Art02Collected;this.A03C= GameManager.Instance.Art03Collected;this.A04C=GameManager.Instance.Art04Collected;this.A06C=GameManager.Instance.Art06Collected;this.A07C=GameManager.Instance.Art07Collected;this.A08C=GameManager.Instance.Art08Collected;this.A09C=GameManager.Instance.Art09Collected;this.A10C=GameManager.Instance.Art10Collected;this.A11C=GameManager.Instance.Art11Collected;this.A12C=GameManager.Instance.Art12Collected;this.A13C=GameManager.Instance.Art13Collected;this.A14C=GameManager.Instance.Art14Collected;this.A15C=GameManager.Instance.Art15Collected;this.A17C=GameManager.Instance.Art17Collected;this.AlFr=GameManager.Instance.AlienFreed;
 
 		this.RN01C =GameManager.Instance.RN01Collected;

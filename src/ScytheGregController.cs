@@ -94,7 +94,7 @@ public class ScytheGregController : MonoBehaviour
     private void PlayRandomIdleClip()
     {
 
-        // Int range excludes 2... gives only 1 or 2, so Idle2 or Idle3; Idle4 is kept for the
+        // Int range excludes 3, so this gives only 1 or 2, so Idle2 or Idle3; Idle4 is kept for the
         // greeting.
         int random = UnityEngine.Random.Range(1, 3);
         if (random == 1)

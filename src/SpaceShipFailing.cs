@@ -3,8 +3,8 @@ using System.Collections;
 
 public class SpaceShipFailing : CameraDisableEnable {
 	/// <summary>
-	/// The odd targets sit at x 2 and the even ones at x -3.5, so each jump swings the ship across
-	/// the room.
+	/// Pos1 to Pos10 alternate between x 2 (odd) and x -3.5 (even), so each jump swings the ship
+	/// across the room; Pos11, the final target, is at x 0.
 	/// </summary>
 	private Vector3 Pos1 = new Vector3(2f, 3.5f, 7f);
 	private Vector3 Pos2 = new Vector3(-3.5f, 3.5f, 7f);

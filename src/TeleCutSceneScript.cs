@@ -416,8 +416,8 @@ public class TeleCutSceneScript : MonoBehaviour {
         endPhaseIsOn = true;
         GameObject.Find("Dropping Things").GetComponent<Animator>().SetBool("CutSceneEnd", true);
 
-        // firstPhaseIsOn goes true and then false again, so for about 0.9 seconds the ladder and
-        // hero stop while the object itself sinks.
+        // firstPhaseIsOn goes true and then false again, so for about 0.9 seconds the object stops
+        // sinking and the hero and spotlight stop bobbing.
         yield return new WaitForSeconds(0.05f);
         firstPhaseIsOn = true;
         yield return new WaitForSeconds(0.7f);

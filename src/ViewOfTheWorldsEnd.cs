@@ -40,8 +40,8 @@ public class ViewOfTheWorldsEnd : CameraDisableEnable {
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetButtonDown("Skip")) {
-			// Pressing Skip again before the script is gone restarts the restore steps, so they
-			// may run twice.
+			// StillAlive runs to its end at once and destroys this script, so the restore steps
+			// run only once.
 			StartCoroutine ("StillAlive");
 		}
 		if (!stop) {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty component with no fields or callbacks, so attaching it changes no behaviour.
+/// Empty marker component with no fields or callbacks; the scripts that find it on a floor tile act on it.
 /// </summary>
 public class WakeUpParanoidGreg : MonoBehaviour 
 {

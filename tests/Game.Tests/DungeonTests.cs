@@ -9,13 +9,13 @@ public class DungeonTests
     static DogWhisperer dog;
     static GameObject stairs;
 
-    /// <summary>The level's part: hero, camera with its listener (main or free), hint and canvas.</summary>
     /// <summary>The managers, with the SoundManager's Inspector-set source.</summary>
     static void Managers()
     {
         TestScene.Managers();
     }
 
+    /// <summary>The level's part: hero, camera with its listener (main or free), hint and canvas.</summary>
     static GameObject Level(System.Type listener)
     {
         Managers();

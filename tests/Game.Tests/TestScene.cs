@@ -51,7 +51,7 @@ public static class TestScene
         return new GameObject(name).AddComponent<T>();
     }
 
-    /// <summary>The persistent managers that the splash scene creates, each with its AudioSource.</summary>
+    /// <summary>The persistent managers that the splash scene creates, the sound and music ones each with its AudioSource.</summary>
     public static void Managers()
     {
         Add<GameManager>("GameManager");
