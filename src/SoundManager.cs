@@ -87,8 +87,8 @@ public class SoundManager : MonoBehaviour
         }
         else
         {
-            // Guards against the lazy getter having already stored this very object before its
-            // Awake ran. Without this check the live manager would destroy itself.
+            // The lazy getter may have stored this very object before its Awake ran; that case
+            // takes the branch above, so only a later copy reaches here.
             if (this != instance)
             {
                 // This destroys the whole GameObject, not just the component, so the copy's
