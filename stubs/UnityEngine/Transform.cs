@@ -126,6 +126,7 @@ namespace UnityEngine
             return children[index];
         }
 
+        /// <summary>The place among the parent's children; roots are not ordered here, so a root answers 0.</summary>
         public int GetSiblingIndex()
         {
             return parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
