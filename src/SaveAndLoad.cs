@@ -161,6 +161,7 @@ public static class SaveAndLoad
             Debug.Log("loading...");
             Debug.Log(Application.persistentDataPath);
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new SaveBinder();
 
             FileStream file = File.Open(Application.persistentDataPath + "/StatusInsane.sf", FileMode.Open);
 
@@ -179,6 +180,7 @@ public static class SaveAndLoad
             Debug.Log("loading settings...");
             Debug.Log(Application.persistentDataPath);
             BinaryFormatter bf = new BinaryFormatter();
+            bf.Binder = new SaveBinder();
 
             FileStream file = File.Open(Application.persistentDataPath + "/InsaneSettings.sf", FileMode.Open);
 
@@ -335,5 +337,23 @@ public static class SaveAndLoad
         GameManager.Instance.BUILDING_INSPECTOR = save.BBUILDING_INSPECTOR;
         GameManager.Instance.MUST_BUY = save.MMUST_BUY;
         GameManager.Instance.UNDERSTANDER_OF_EVERYTHING = save.UUNDERSTANDER_OF_EVERYTHING;
+    }
+
+    // The save files hold only the two classes written above; any other type named in a file is
+    // refused before it is made.
+    class SaveBinder : System.Runtime.Serialization.SerializationBinder
+    {
+        public override System.Type BindToType(string assemblyName, string typeName)
+        {
+            if (typeName == typeof(SaveThis).FullName)
+            {
+                return typeof(SaveThis);
+            }
+            if (typeName == typeof(SaveSettings).FullName)
+            {
+                return typeof(SaveSettings);
+            }
+            throw new System.Runtime.Serialization.SerializationException("Not a save type: " + typeName);
+        }
     }
 }

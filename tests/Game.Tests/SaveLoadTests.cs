@@ -1,4 +1,6 @@
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
@@ -80,5 +82,25 @@ public class SaveLoadTests
         Assert.False(GameManager.Instance.Level3Complete || GameManager.Instance.DOG_WHISPERER);
         Assert.Equal(0, GameManager.Instance.FAILCount);
         Assert.Null(Host.LastException);
+
+        // A save file that names another type is refused before that type is made.
+        using (FileStream file = File.Create(Path.Combine(Host.DataPath, "StatusInsane.sf")))
+        {
+            new BinaryFormatter().Serialize(file, new NotASave());
+        }
+        Restart();
+        Assert.False(NotASave.Made);
+    }
+
+    [System.Serializable]
+    class NotASave
+    {
+        public static bool Made;
+
+        [OnDeserialized]
+        void Done(StreamingContext context)
+        {
+            Made = true;
+        }
     }
 }
