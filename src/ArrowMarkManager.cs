@@ -213,8 +213,8 @@ public class ArrowMarkManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Same as the three-argument overload, but also stores the wall or button transform that the
-    /// WallMoverButton and WallDestroyerSwitch actions use.
+    /// Same as the three-argument overload, but an accepted spot also stores the wall or button
+    /// transform that the WallMoverButton and WallDestroyerSwitch actions use.
     /// </summary>
     public void TransformPosition(Vector3 position, string paramStatus, string layer, Transform paramTransform)
     {
@@ -226,6 +226,7 @@ public class ArrowMarkManager : MonoBehaviour {
             isNotFirstTime = true;
             firstPosition = position;
             firstStatus = paramStatus;
+            WallTransform = paramTransform;
         }
         else
         {
@@ -239,9 +240,6 @@ public class ArrowMarkManager : MonoBehaviour {
                 status = firstStatus;
             }
         }
-        // Assigned whether or not the new spot was accepted, even when the position reverted or
-        // the marker was destroyed.
-        WallTransform = paramTransform;
     }
 
     /// <summary>
