@@ -33,11 +33,11 @@ public class CameraFailSpaceship : CameraDisableEnable
 		hero = GameObject.Find ("LaboratorySpaceship").transform;
 		pos = hero.transform.position;
 		
-		DarknessSwallows();
-		
-		// Called after DarknessSwallows, so the explosion it spawns is not on layer 12 by that
-		// pass.
+		// Called before DarknessSwallows, so that pass finds the explosion it spawns and keeps it on
+		// layer 12.
 		TurnIgorToExlosedIgor();
+		
+		DarknessSwallows();
 		
 		StartCoroutine (PitchFader ());
 		
@@ -126,7 +126,8 @@ public class CameraFailSpaceship : CameraDisableEnable
 				i.layer = 12;
 			}
 			
-			else
+			// The explosion's four parts, set above, keep layer 12 whichever comes first.
+			else if (i.transform.parent == null || i.transform.parent.name != "EXPLOSIONSPACESHIP(Clone)" || i.transform.GetSiblingIndex() >= 4)
 			{
 				i.layer = 0;
 			}

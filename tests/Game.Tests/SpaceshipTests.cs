@@ -189,6 +189,8 @@ public class SpaceshipTests
         Assert.True(TestScene.RunUntil(() => Camera.main.GetComponent<CameraFailSpaceship>() != null, 3f));
         Host.Frame();
         Assert.Equal(1, GameManager.Instance.FAILCount);
+        // The explosion and its four parts stay lit while the rest goes dark.
+        Assert.All(GameObject.Find("EXPLOSIONSPACESHIP(Clone)").GetComponentsInChildren<Transform>(), part => Assert.Equal(12, part.gameObject.layer));
         Assert.Equal(1f, Time.timeScale);
         Assert.True(TestScene.RunUntil(() => Camera.main.GetComponent<CameraFocusSpaceShip>() != null, 4f));
         Assert.Equal("Master Level 9 part 2", SceneManager.GetActiveScene().name);
