@@ -2146,8 +2146,8 @@ public class CameraInputListener : CameraDisableEnable //atm im only listening r
     //set new checkpoint on touch
     private void SetCheckpoint()
     {
-        // Saves first, then updates the checkpoint fields. Those fields are only written to disk
-        // by the next save.
+        // Saves the progress, then updates the checkpoint fields. The save file holds none of
+        // them: they live in GameManager for this run only.
         print("Checkpoint");
         SaveAndLoad.SaveGame();
         // Reads from the Checkpoint on the current hit, so the hit must carry one when this is
